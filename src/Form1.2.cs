@@ -7,7 +7,7 @@ using System.Diagnostics;
 using bambit.forms.controls;
 using System.Threading;
 using System.IO;
-using SharpCompress.Archive;
+using SharpCompress.Archives;
 using SharpCompress.Common;
 using GDIPlusX.GDIPlus11.Effects;
 
@@ -37,13 +37,13 @@ namespace pViewer
 								// The extraction folder is named tempPath + archive name without
 								// extension + seed, so this removes the old archive's extracted
 								// pages.
-								if(Directory.Exists(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed))
+								if(Directory.Exists(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed))
 								{
 									// The displayed images are released before the delete, because
 									// files still held by an Image cannot be removed and
 									// Directory.Delete would throw.
 									imageDispose();
-									Directory.Delete(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed,true);
+									Directory.Delete(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed,true);
 								}
 								
 								// The index advances before zipfile is read, so openZip receives

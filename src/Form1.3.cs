@@ -61,7 +61,7 @@ namespace pViewer
 
                     blur.Radius = form.sharpenRadiusBar.Value;
 
-                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, pictureBox1.Image.Height);
+                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, form.pictureBox1.Image.Height);
 
                     ((Bitmap)form.pictureBox1.Image).ApplyEffect(blur, rect);
 
@@ -92,7 +92,7 @@ namespace pViewer
 
                     blur.Radius = form.sharpenRadiusBar.Value;
 
-                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, pictureBox1.Image.Height);
+                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, form.pictureBox1.Image.Height);
 
                     ((Bitmap)form.pictureBox1.Image).ApplyEffect(blur, rect);
 
@@ -174,7 +174,7 @@ namespace pViewer
                     tint.Hue = form.sharpenRadiusBar.Value;
                     tint.Amount = form.sharpenAmountBar.Value;
 
-                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, pictureBox1.Image.Height);
+                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, form.pictureBox1.Image.Height);
 
                     ((Bitmap)form.pictureBox1.Image).ApplyEffect(tint, rect);
 
@@ -199,7 +199,7 @@ namespace pViewer
                     tint.Hue = form.sharpenRadiusBar.Value;
                     tint.Amount = form.sharpenAmountBar.Value;
 
-                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, pictureBox1.Image.Height);
+                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, form.pictureBox1.Image.Height);
 
                     ((Bitmap)form.pictureBox1.Image).ApplyEffect(tint, rect);
 
@@ -278,7 +278,7 @@ namespace pViewer
                     bri.BrightnessLevel = form.sharpenRadiusBar.Value;
                     bri.ContrastLevel = form.sharpenAmountBar.Value;
 
-                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, pictureBox1.Image.Height);
+                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, form.pictureBox1.Image.Height);
 
                     ((Bitmap)form.pictureBox1.Image).ApplyEffect(bri, rect);
 
@@ -303,7 +303,7 @@ namespace pViewer
                     bri.BrightnessLevel = form.sharpenRadiusBar.Value;
                     bri.ContrastLevel = form.sharpenAmountBar.Value;
 
-                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, pictureBox1.Image.Height);
+                    Rectangle rect = new Rectangle(0, 0, form.pictureBox1.Image.Width, form.pictureBox1.Image.Height);
 
                     ((Bitmap)form.pictureBox1.Image).ApplyEffect(bri, rect);
 
@@ -357,7 +357,7 @@ namespace pViewer
                 {
                     // The target folder sits beside the file at array_position, so every file in
                     // the list is assumed to come from that same folder.
-                    string save = Directory.GetParent(files[array_position]) + "\\Resized";
+                    string save = Directory.GetParent(files[array_position]) + Path.DirectorySeparatorChar.ToString() + "Resized";
                     // The job refuses to run into an existing folder. Output from two runs can
                     // never mix, and earlier results are never overwritten silently.
                     if (Directory.Exists(save))
@@ -380,7 +380,7 @@ namespace pViewer
                             {
                                 // The output keeps the source file name, so each resized copy
                                 // matches its original one to one.
-                                string get_file = save + "\\" + img.Split(Path.DirectorySeparatorChar).Last<string>();
+                                string get_file = save + Path.DirectorySeparatorChar + img.Split(Path.DirectorySeparatorChar).Last<string>();
                                 Image result = ImageManipulation.resize_percentage(Image.FromFile(img), 25);
                                 saveImageToDiskBatch(get_file, result);
                                 result.Dispose();
@@ -396,7 +396,7 @@ namespace pViewer
                             prog.Show();
                             foreach (string img in files)
                             {
-                                string get_file = save + "\\" + img.Split(Path.DirectorySeparatorChar).Last<string>();
+                                string get_file = save + Path.DirectorySeparatorChar + img.Split(Path.DirectorySeparatorChar).Last<string>();
                                 Image result = ImageManipulation.resize_percentage(Image.FromFile(img), 50);
                                 saveImageToDiskBatch(get_file, result);
                                 result.Dispose();
@@ -410,7 +410,7 @@ namespace pViewer
                             prog.Show();
                             foreach (string img in files)
                             {
-                                string get_file = save + "\\" + img.Split(Path.DirectorySeparatorChar).Last<string>();
+                                string get_file = save + Path.DirectorySeparatorChar + img.Split(Path.DirectorySeparatorChar).Last<string>();
                                 Image result = ImageManipulation.resize_percentage(Image.FromFile(img), 75);
                                 saveImageToDiskBatch(get_file, result);
                                 result.Dispose();
@@ -441,7 +441,7 @@ namespace pViewer
                             prog.Show();
                             foreach (string img in files)
                             {
-                                string get_file = save + "\\" + img.Split(Path.DirectorySeparatorChar).Last<string>();
+                                string get_file = save + Path.DirectorySeparatorChar + img.Split(Path.DirectorySeparatorChar).Last<string>();
                                 Image result = ImageManipulation.ScaleImage(Image.FromFile(img), x, y);
                                 saveImageToDiskBatch(get_file, result);
                                 result.Dispose();
@@ -474,7 +474,7 @@ namespace pViewer
                 form.Text = "BatchRotate";
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
-                    string save = Directory.GetParent(files[array_position]) + "\\Rotated";
+                    string save = Directory.GetParent(files[array_position]) + Path.DirectorySeparatorChar.ToString() + "Rotated";
                     if (Directory.Exists(save))
                     {
                         MessageBox.Show("\"Rotated\" folder already exists, delete it before continuing");
@@ -490,7 +490,7 @@ namespace pViewer
                             prog.Show();
                             foreach (string img in files)
                             {
-                                string get_file = save + "\\" + img.Split(Path.DirectorySeparatorChar).Last<string>();
+                                string get_file = save + Path.DirectorySeparatorChar + img.Split(Path.DirectorySeparatorChar).Last<string>();
                                 // Right is 90 degrees and left is 270, which is a quarter turn the
                                 // other way. An empty axis string means no flip.
                                 Image result = ImageManipulation.rotateFlip(Image.FromFile(img), 90, "");
@@ -506,7 +506,7 @@ namespace pViewer
                             prog.Show();
                             foreach (string img in files)
                             {
-                                string get_file = save + "\\" + img.Split(Path.DirectorySeparatorChar).Last<string>();
+                                string get_file = save + Path.DirectorySeparatorChar + img.Split(Path.DirectorySeparatorChar).Last<string>();
                                 Image result = ImageManipulation.rotateFlip(Image.FromFile(img), 270, "");
                                 saveImageToDiskBatch(get_file, result);
                                 result.Dispose();
@@ -520,7 +520,7 @@ namespace pViewer
                             prog.Show();
                             foreach (string img in files)
                             {
-                                string get_file = save + "\\" + img.Split(Path.DirectorySeparatorChar).Last<string>();
+                                string get_file = save + Path.DirectorySeparatorChar + img.Split(Path.DirectorySeparatorChar).Last<string>();
                                 // Flips pass an angle of 0, so only the named axis changes.
                                 Image result = ImageManipulation.rotateFlip(Image.FromFile(img), 0, "horizontal");
                                 saveImageToDiskBatch(get_file, result);
@@ -535,7 +535,7 @@ namespace pViewer
                             prog.Show();
                             foreach (string img in files)
                             {
-                                string get_file = save + "\\" + img.Split(Path.DirectorySeparatorChar).Last<string>();
+                                string get_file = save + Path.DirectorySeparatorChar + img.Split(Path.DirectorySeparatorChar).Last<string>();
                                 Image result = ImageManipulation.rotateFlip(Image.FromFile(img), 0, "vertical");
                                 saveImageToDiskBatch(get_file, result);
                                 result.Dispose();
@@ -567,7 +567,7 @@ namespace pViewer
                 form.Text = "BatchConvert";
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
-                    string save = Directory.GetParent(files[array_position]) + "\\Converted";
+                    string save = Directory.GetParent(files[array_position]) + Path.DirectorySeparatorChar.ToString() + "Converted";
                     if (Directory.Exists(save))
                     {
                         MessageBox.Show("\"Converted\" folder already exists, delete it before continuing");
@@ -586,7 +586,7 @@ namespace pViewer
                                 // The base name is kept and the extension replaced, so "a.png"
                                 // becomes "a.jpg". Two sources that differ only by extension map
                                 // to the same output name.
-                                string get_file = save + "\\" + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".jpg";
+                                string get_file = save + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".jpg";
 
                                 // JPEG quality comes from the settings file and is read again for
                                 // every file. It is stored in a long, so the Int64
@@ -622,7 +622,7 @@ namespace pViewer
                             prog.Show();
                             foreach (string img in files)
                             {
-                                string get_file = save + "\\" + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".png";
+                                string get_file = save + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".png";
                                 Image.FromFile(img).Save(get_file, ImageFormat.Png);
                                 garbageCollector();
                                 prog.progressBar1.PerformStep();
@@ -634,7 +634,7 @@ namespace pViewer
                             prog.Show();
                             foreach (string img in files)
                             {
-                                string get_file = save + "\\" + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".gif";
+                                string get_file = save + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".gif";
                                 Image.FromFile(img).Save(get_file, ImageFormat.Gif);
                                 garbageCollector();
                                 prog.progressBar1.PerformStep();
@@ -646,7 +646,7 @@ namespace pViewer
                             prog.Show();
                             foreach (string img in files)
                             {
-                                string get_file = save + "\\" + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".bmp";
+                                string get_file = save + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".bmp";
                                 Image.FromFile(img).Save(get_file, ImageFormat.Bmp);
                                 garbageCollector();
                                 prog.progressBar1.PerformStep();
@@ -698,7 +698,7 @@ namespace pViewer
                 prog.progressBar1.Maximum = files.Count * 10;
                 // The new name keeps the folder and extension of the open file. It is compared
                 // only against that file, so an unchanged name skips the whole batch.
-                newName = Directory.GetParent(oldName) + "\\" + form.textBox1.Text + Path.GetExtension(oldName);
+                newName = Directory.GetParent(oldName) + Path.DirectorySeparatorChar.ToString() + form.textBox1.Text + Path.GetExtension(oldName);
 
                 if (newName != oldName)
                 {
@@ -712,7 +712,7 @@ namespace pViewer
 
                     // The current file's future name is built before the loop, so it can be
                     // reopened after every move.
-                    string rename = Directory.GetParent(newName) + "\\" + Path.GetFileNameWithoutExtension(newName) + "-" + s + array_position.ToString() + Path.GetExtension(newName);
+                    string rename = Directory.GetParent(newName) + Path.DirectorySeparatorChar.ToString() + Path.GetFileNameWithoutExtension(newName) + "-" + s + array_position.ToString() + Path.GetExtension(newName);
 
                     for (int x = 0; x < files.Count; x++)
                     {
@@ -722,7 +722,7 @@ namespace pViewer
                         {
                             s += "0";
                         }
-                        string rename2 = Directory.GetParent(newName) + "\\" + Path.GetFileNameWithoutExtension(newName) + "-" + s + x.ToString() + Path.GetExtension(newName);
+                        string rename2 = Directory.GetParent(newName) + Path.DirectorySeparatorChar.ToString() + Path.GetFileNameWithoutExtension(newName) + "-" + s + x.ToString() + Path.GetExtension(newName);
                         // An existing target is never overwritten. That file is skipped and keeps
                         // its old name, but the progress bar still steps.
                         if (!File.Exists(rename2))
@@ -744,7 +744,7 @@ namespace pViewer
         {
             if (pictureBox1.Image != null)
             {
-                string save = Directory.GetParent(files[array_position]) + "\\Grayscale";
+                string save = Directory.GetParent(files[array_position]) + Path.DirectorySeparatorChar.ToString() + "Grayscale";
                 if (Directory.Exists(save))
                 {
                     MessageBox.Show("\"Grayscale\" folder already exists, delete it before continuing");
@@ -758,7 +758,7 @@ namespace pViewer
                     prog.Show();
                     foreach (string img in files)
                     {
-                        string get_file = save + "\\" + img.Split(Path.DirectorySeparatorChar).Last<string>();
+                        string get_file = save + Path.DirectorySeparatorChar + img.Split(Path.DirectorySeparatorChar).Last<string>();
                         // The cast assumes that every file in the list decodes to a bitmap image.
                         Image result = ImageManipulation.grayScale((Bitmap)Image.FromFile(img));
                         saveImageToDiskBatch(get_file, result);

@@ -10,17 +10,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using SharpCompress.Common;
-using SharpCompress.Reader;
-using SharpCompress.Writer;
+using SharpCompress.Readers;
+using SharpCompress.Writers;
 using System.Threading;
 using System.Drawing;
-using SharpCompress.Archive;
-using SharpCompress.Archive.Rar;
-using SharpCompress.Archive.Tar;
-using SharpCompress.Archive.Zip;
-using SharpCompress.Archive.SevenZip;
+using SharpCompress.Archives;
+using SharpCompress.Archives.Rar;
+using SharpCompress.Archives.Tar;
+using SharpCompress.Archives.Zip;
+using SharpCompress.Archives.SevenZip;
 using Ini;
-using GDIPlus;
 using ZBobb;
 namespace pViewer
 {
@@ -35,7 +34,7 @@ namespace pViewer
             {
                 // The output folder sits beside the current file. The whole files list is
                 // processed, not only the shown image.
-                string directory = Directory.GetParent(files[array_position]) + "\\Inverted";
+                string directory = Directory.GetParent(files[array_position]) + Path.DirectorySeparatorChar.ToString() + "Inverted";
                 // An existing output folder stops the batch before anything is written, so earlier
                 // results are never overwritten or mixed with new ones.
                 if (!Directory.Exists(directory))
@@ -50,7 +49,7 @@ namespace pViewer
                     {
                         // Only the file name is kept, so two source files with the same name would
                         // write to the same target.
-                        string imageFile = directory + "\\" + file.Split(Path.DirectorySeparatorChar).Last();
+                        string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
                         Image image = (Bitmap)Image.FromFile(file);
                         Image invertedImage = ImageManipulation.invert((Bitmap)image);
                         saveImageToDiskBatch(imageFile, invertedImage);
@@ -74,7 +73,7 @@ namespace pViewer
         {
             if (pictureBox1.Image != null)
             {
-                string directory = Directory.GetParent(files[array_position]) + "\\BlackBorder";
+                string directory = Directory.GetParent(files[array_position]) + Path.DirectorySeparatorChar.ToString() + "BlackBorder";
                 if (!Directory.Exists(directory))
                 {
                     Directory.CreateDirectory(directory);
@@ -83,7 +82,7 @@ namespace pViewer
                     p.Show();
                     foreach (var file in files)
                     {
-                        string imageFile = directory + "\\" + file.Split(Path.DirectorySeparatorChar).Last();
+                        string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
                         Image image = (Bitmap)Image.FromFile(file);
                         Image borderedImage = ImageManipulation.blackBorder((Bitmap)image);
                         saveImageToDiskBatch(imageFile, borderedImage);
@@ -104,7 +103,7 @@ namespace pViewer
         {
             if (pictureBox1.Image != null)
             {
-                string directory = Directory.GetParent(files[array_position]) + "\\WhiteBorder";
+                string directory = Directory.GetParent(files[array_position]) + Path.DirectorySeparatorChar.ToString() + "WhiteBorder";
                 if (!Directory.Exists(directory))
                 {
                     Directory.CreateDirectory(directory);
@@ -113,7 +112,7 @@ namespace pViewer
                     p.Show();
                     foreach (var file in files)
                     {
-                        string imageFile = directory + "\\" + file.Split(Path.DirectorySeparatorChar).Last();
+                        string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
                         Image image = (Bitmap)Image.FromFile(file);
                         Image borderedImage = ImageManipulation.whiteBorder((Bitmap)image);
                         saveImageToDiskBatch(imageFile, borderedImage);

@@ -8,8 +8,8 @@ using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
 using System.Threading;
-using SharpCompress.Archive;
-using SharpCompress.Archive.Zip;
+using SharpCompress.Archives;
+using SharpCompress.Archives.Zip;
 using SharpCompress.Common;
 using Ini;
 using pViewer.Classes;
@@ -663,7 +663,7 @@ namespace pViewer
             {
                 // The new name keeps the folder and extension of the old file. Only the base name
                 // comes from the dialog.
-                newRenameFile = Directory.GetParent(toRename) + "\\" + rename.textBox1.Text + Path.GetExtension(toRename);
+                newRenameFile = Directory.GetParent(toRename) + Path.DirectorySeparatorChar.ToString() + rename.textBox1.Text + Path.GetExtension(toRename);
 
                 if (newRenameFile != "" && newRenameFile != toRename)
                 {
@@ -675,7 +675,7 @@ namespace pViewer
 
                         if (rename.ShowDialog(this) == DialogResult.OK)
                         {
-                            newRenameFile = Directory.GetParent(toRename) + "\\" + rename.textBox1.Text + Path.GetExtension(toRename);
+                            newRenameFile = Directory.GetParent(toRename) + Path.DirectorySeparatorChar.ToString() + rename.textBox1.Text + Path.GetExtension(toRename);
                         }
                         else
                             return;
@@ -826,7 +826,7 @@ namespace pViewer
                 if (pictureBox1.Image == null)
                     return;
 
-                string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Dropbox\host.db");
+                string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Dropbox" + Path.DirectorySeparatorChar + "host.db");
 
                 if (!File.Exists(path))
                 {
@@ -868,30 +868,30 @@ namespace pViewer
                     // overwrite each other.
                     string imageName = DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".jpg";
 
-                    pictureBox1.Image.Save(dropPath + "\\public\\" + imageName, jpgEncoder, myEncoderParameters);
+                    pictureBox1.Image.Save(dropPath + Path.DirectorySeparatorChar + "public" + Path.DirectorySeparatorChar + imageName, jpgEncoder, myEncoderParameters);
                     Clipboard.SetText("https://dl.dropbox.com/u/" + dropboxId + "/" + imageName);
                 }
                 else
                 {
                     if (Path.GetExtension(fileOpen).ToLower() == ".jpg")
                     {
-                        pictureBox1.Image.Save(dropPath + "\\public\\" + fileOpen.Split(Path.DirectorySeparatorChar).Last(), jpgEncoder, myEncoderParameters);
+                        pictureBox1.Image.Save(dropPath + Path.DirectorySeparatorChar + "public" + Path.DirectorySeparatorChar + fileOpen.Split(Path.DirectorySeparatorChar).Last(), jpgEncoder, myEncoderParameters);
                     }
                     else if (Path.GetExtension(fileOpen).ToLower() == ".png")
                     {
-                        pictureBox1.Image.Save(dropPath + "\\public\\" + fileOpen.Split(Path.DirectorySeparatorChar).Last(), ImageFormat.Png);
+                        pictureBox1.Image.Save(dropPath + Path.DirectorySeparatorChar + "public" + Path.DirectorySeparatorChar + fileOpen.Split(Path.DirectorySeparatorChar).Last(), ImageFormat.Png);
                     }
                     else if (Path.GetExtension(fileOpen).ToLower() == ".bmp")
                     {
-                        pictureBox1.Image.Save(dropPath + "\\public\\" + fileOpen.Split(Path.DirectorySeparatorChar).Last(), ImageFormat.Bmp);
+                        pictureBox1.Image.Save(dropPath + Path.DirectorySeparatorChar + "public" + Path.DirectorySeparatorChar + fileOpen.Split(Path.DirectorySeparatorChar).Last(), ImageFormat.Bmp);
                     }
                     else if (Path.GetExtension(fileOpen).ToLower() == ".gif")
                     {
-                        pictureBox1.Image.Save(dropPath + "\\public\\" + fileOpen.Split(Path.DirectorySeparatorChar).Last(), ImageFormat.Gif);
+                        pictureBox1.Image.Save(dropPath + Path.DirectorySeparatorChar + "public" + Path.DirectorySeparatorChar + fileOpen.Split(Path.DirectorySeparatorChar).Last(), ImageFormat.Gif);
                     }
                     else if (Path.GetExtension(fileOpen).ToLower() == ".tif")
                     {
-                        pictureBox1.Image.Save(dropPath + "\\public\\" + fileOpen.Split(Path.DirectorySeparatorChar).Last(), ImageFormat.Tiff);
+                        pictureBox1.Image.Save(dropPath + Path.DirectorySeparatorChar + "public" + Path.DirectorySeparatorChar + fileOpen.Split(Path.DirectorySeparatorChar).Last(), ImageFormat.Tiff);
                     }
                     // The link is copied even when the extension matched no branch and nothing was
                     // saved.

@@ -10,7 +10,7 @@ using System.ComponentModel;
 using System.Threading;
 using RestoreFormState;
 using SharpCompress.Common;
-using SharpCompress.Archive;
+using SharpCompress.Archives;
 using Org.Vesic.WinForms;
 using System.Security.Cryptography;
 using ZBobb;
@@ -270,7 +270,7 @@ namespace pViewer
             // The welcome image is shown only once; the flag is switched off right away.
             if (ini.IniReadValue("settings", "firstTime") == "true")
             {
-                pictureBox1.Image = Image.FromFile(Directory.GetParent(Assembly.GetExecutingAssembly().Location) + @"\welcome.png");
+                pictureBox1.Image = Image.FromFile(Directory.GetParent(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar.ToString() + "welcome.png");
                 ini.IniWriteValue("settings", "firstTime", "false");
 
                 changeLocation();
@@ -284,9 +284,9 @@ namespace pViewer
                 {
                     // zipfile is still null at this point on start-up, so the folder looked for is
                     // named by the seed alone.
-                    if (Directory.Exists(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
+                    if (Directory.Exists(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
                     {
-                        Directory.Delete(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true); 
+                        Directory.Delete(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true); 
                     }
 
                     zipfile = args[1].ToString();
@@ -369,10 +369,10 @@ namespace pViewer
                 {
                     // The image is disposed before the temp folder is deleted, because a file GDI+
                     // still holds open cannot be removed.
-                    if (Directory.Exists(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
+                    if (Directory.Exists(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
                     {
                         imageDispose();
-                        Directory.Delete(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true); 
+                        Directory.Delete(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true); 
                     }
 
                     // Only the first dropped item is used.
@@ -465,11 +465,11 @@ namespace pViewer
             GC.WaitForPendingFinalizers();
             Dispose();
 
-            if(Directory.Exists(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
+            if(Directory.Exists(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
             {
                 try
                 {
-                    Directory.Delete(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true);
+                    Directory.Delete(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true);
                 }
                 catch (System.Exception ex)
                 {
@@ -483,7 +483,7 @@ namespace pViewer
         {
             // The settings file is kept beside the executable, so the program folder has to be
             // writable for the defaults to be created.
-            string fullname = Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\settings.ini";
+            string fullname = Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar.ToString() + "settings.ini";
 
             if(File.Exists(fullname))
             {
@@ -644,9 +644,9 @@ namespace pViewer
                     array_position = 0;
 
                     //check for existence and delete the temp file if it exists
-                    if (Directory.Exists(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
+                    if (Directory.Exists(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
                     {
-                        Directory.Delete(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true);
+                        Directory.Delete(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true);
                     }
                 }
                 
@@ -661,7 +661,9 @@ namespace pViewer
                 // Every archive, nested or not, is extracted into the same folder named after the
                 // top-level zipfile plus this instance's seed, so nested content lands beside the
                 // outer content.
-                string extractFolder = tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString();
+                string extractFolder = tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString();
+
+                Directory.CreateDirectory(extractFolder);
 
                 foreach (var entry in arch.Entries)
                 {
@@ -670,8 +672,7 @@ namespace pViewer
                     if (!entry.IsDirectory && isInsideFolder(extractFolder, entry.Key))
                     {
                         entry.WriteToDirectory(extractFolder,
-                            ExtractOptions.ExtractFullPath |
-                            ExtractOptions.Overwrite);
+                            new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
                     }
                     progress.progressBar1.PerformStep();
                 }
@@ -713,7 +714,7 @@ namespace pViewer
         {
             try
             {
-                string[] f = Directory.GetFiles(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(),
+                string[] f = Directory.GetFiles(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(),
                     "*.*", SearchOption.AllDirectories);
                 foreach (string file in f)
                 {
@@ -751,9 +752,9 @@ namespace pViewer
                 else
                 {
                     MessageBox.Show("this archive doesn't contain image files");
-                    if (Directory.Exists(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
+                    if (Directory.Exists(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
                     {
-                        Directory.Delete(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true);
+                        Directory.Delete(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true);
                     }
                 }
 
@@ -838,10 +839,10 @@ namespace pViewer
             {
                 // Any folder left from an earlier archive is removed before a new file is opened,
                 // since openZip only clears it when the name and seed match.
-                if (Directory.Exists(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
+                if (Directory.Exists(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString()))
                 {
                     imageDispose();
-                    Directory.Delete(tempPath + "\\" + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true);
+                    Directory.Delete(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true);
                 }
 
                 if (isArchive(ofd.FileName))

@@ -1,0 +1,393 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using pViewer;
+using Xunit;
+
+namespace pViewer.Tests
+{
+    /// <summary>Opening, browsing and viewing: jobs 1 to 10 of the viewer.</summary>
+    public class ViewerTests
+    {
+        static readonly string Exe = typeof(Form1).Assembly.Location;
+
+        static void Drop(Form1 f, string path)
+        {
+            Ui.Call(f, "Form1_DragDrop", f, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+        }
+
+        static string Title(string path, int w, int h, int n, int count)
+        {
+            return "pViewer " + Form1.VER + " [" + path + "] [" + w + "*" + h + "] [" + n + "/" + count + "]";
+        }
+
+        static string Zip(string path, params string[] files)
+        {
+            using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
+                foreach (string file in files)
+                    zip.CreateEntryFromFile(file, Path.GetFileName(file));
+            return path;
+        }
+
+        [Fact]
+        public void FirstStartWritesTheDefaultsAndShowsTheWelcomeOnce()
+        {
+            string ini = Path.Combine(Path.GetDirectoryName(Exe), "settings.ini");
+            File.Delete(ini);
+            Ui.Run(() =>
+            {
+                Form1.Startup();
+                var f = new Form1();
+                f.Show();
+                Assert.Contains("compressionLevel=80", File.ReadAllText(ini));
+                Assert.Equal("false", Form1.ini.IniReadValue("settings", "firstTime"));
+                Assert.NotNull(Ui.Shown(f));
+                f.Close();
+                Form1.Startup();
+                f = new Form1();
+                f.Show();
+                Assert.Null(Ui.Shown(f));
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void OpenShowsTheImageWithPathSizeAndPosition()
+        {
+            string dir = Ui.Folder(30, 20, 10);
+            string p1 = Path.Combine(dir, "p1.png"), p2 = Path.Combine(dir, "p2.png"), p3 = Path.Combine(dir, "p3.png");
+            Ui.Run(() =>
+            {
+                var f = Ui.Viewer();
+                Ui.OnFile(p2);
+                Ui.Key(f, Keys.Control | Keys.O);
+                Assert.Equal(Title(p2, 20, 10, 2, 3), f.Text);
+
+                Ui.OnFile(p3);
+                Ui.Click(f, "openToolStripMenuItem");
+                Assert.Equal(Title(p3, 10, 10, 3, 3), f.Text);
+
+                Drop(f, dir);
+                Assert.Equal(Title(p1, 30, 10, 1, 3), f.Text);
+                Drop(f, p2);
+                Assert.Equal(Title(p2, 20, 10, 2, 3), f.Text);
+                f.Close();
+
+                f = Ui.Viewer();
+                Ui.OnFile(p3);
+                var box = Ui.Get<PictureBox>(f, "pictureBox1");
+                Point middle = box.PointToScreen(new Point(box.Width / 2, box.Height / 2));
+                Ui.X("mousemove " + middle.X + " " + middle.Y + " click --repeat 2 1");
+                Ui.WaitFor(() => f.Text.Contains(p3));
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void AnImageOnTheCommandLineIsShown()
+        {
+            string p1 = Path.Combine(Ui.Folder(30, 20), "p1.png");
+            var viewer = Process.Start(new ProcessStartInfo("mono", "\"" + Exe + "\" \"" + p1 + "\"") { UseShellExecute = false });
+            try
+            {
+                string windows = "";
+                for (int i = 0; i < 100 && !windows.Contains(Title(p1, 30, 10, 1, 2)); i++)
+                {
+                    System.Threading.Thread.Sleep(200);
+                    var x = Process.Start(new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true });
+                    windows = x.StandardOutput.ReadToEnd();
+                }
+                Assert.Contains(Title(p1, 30, 10, 1, 2), windows);
+            }
+            finally
+            {
+                viewer.Kill();
+            }
+        }
+
+        [Fact]
+        public void BrowsingWrapsAtBothEndsAndUsesThePrefetchedImage()
+        {
+            string dir = Ui.Folder(30, 20, 10);
+            string p1 = Path.Combine(dir, "p1.png"), p2 = Path.Combine(dir, "p2.png"), p3 = Path.Combine(dir, "p3.png");
+            Ui.Run(() =>
+            {
+                var f = Ui.Viewer();
+                f.openFile(p2);
+                Ui.Key(f, Keys.Right);
+                Assert.Equal(Title(p3, 10, 10, 3, 3), f.Text);
+                Ui.WaitFor(() => Ui.Get<bool>(f, "workerNextComplete"));
+                Ui.Key(f, Keys.Space);
+                Assert.Equal(Title(p1, 30, 10, 1, 3), f.Text);
+                Assert.Equal(30, Ui.Shown(f).Width);
+                Ui.Key(f, Keys.Q);
+                Assert.Equal(Title(p3, 10, 10, 3, 3), f.Text);
+                Ui.Key(f, Keys.Home);
+                Assert.Equal(Title(p1, 30, 10, 1, 3), f.Text);
+                Ui.Key(f, Keys.End);
+                Assert.Equal(Title(p3, 10, 10, 3, 3), f.Text);
+
+                Ui.Picture(p3, 12, 10, Color.Red);
+                Ui.Key(f, Keys.F5);
+                Assert.Equal(Title(p3, 12, 10, 3, 3), f.Text);
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void AnArchiveOpensItsPagesInNaturalOrderAndRemovesThemOnClose()
+        {
+            string dir = Ui.Folder(30, 20, 10);
+            File.Move(Path.Combine(dir, "p3.png"), Path.Combine(dir, "p10.png"));
+            string inner = Zip(Path.Combine(dir, "inner.zip"), Path.Combine(dir, "p1.png"));
+            string book = Zip(Path.Combine(dir, "book.cbz"), Path.Combine(dir, "p10.png"), Path.Combine(dir, "p2.png"), inner);
+            string empty = Zip(Path.Combine(dir, "empty.zip"), inner);
+            File.Delete(inner);
+            string pages = Path.Combine(dir, "pages");
+            Ui.Run(() =>
+            {
+                Form1.Startup();
+                Form1.ini.IniWriteValue("settings", "zip_path", pages);
+                var f = Ui.Viewer();
+                Drop(f, book);
+                var files = Ui.Get<System.Collections.Generic.List<string>>(f, "files");
+                Assert.Equal(new[] { "p1.png", "p2.png", "p10.png" }, files.Select(Path.GetFileName));
+                Assert.All(files, page => Assert.StartsWith(pages + Path.DirectorySeparatorChar, page));
+                Assert.Equal(Title(files[0], 30, 10, 1, 3), f.Text);
+                Assert.True(File.Exists(book));
+                Ui.Key(f, Keys.Right);
+                Assert.Equal(Title(files[1], 20, 10, 2, 3), f.Text);
+                f.Close();
+                Assert.Empty(Directory.GetFileSystemEntries(pages));
+
+                f = Ui.Viewer();
+                Ui.OnMessage(DialogResult.OK);
+                Drop(f, empty);
+                Assert.Equal("this archive doesn't contain image files", Ui.Messages.Last());
+                Assert.Empty(Directory.GetFileSystemEntries(pages));
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void MangaModeGoesOnToTheNextArchiveAtTheLastPage()
+        {
+            string dir = Ui.Folder(30, 20);
+            string a = Zip(Path.Combine(dir, "a.cbz"), Path.Combine(dir, "p1.png"), Path.Combine(dir, "p2.png"));
+            string b = Zip(Path.Combine(dir, "b.cbz"), Path.Combine(dir, "p2.png"));
+            Ui.Run(() =>
+            {
+                Form1.Startup();
+                Form1.ini.IniWriteValue("settings", "zip_path", Path.Combine(dir, "pages"));
+                Form1.ini.IniWriteValue("settings", "archiveAssumeManga", "true");
+                var f = Ui.Viewer();
+                Drop(f, a);
+                Form1.ini.IniWriteValue("settings", "archiveAssumeManga", "false");
+                Assert.True(Ui.Get<ToolStripMenuItem>(f, "mangaModeToolStripMenuItem").Checked);
+                Ui.Key(f, Keys.Right);
+                Assert.Equal(a, Ui.Get<string>(f, "zipfile"));
+                Ui.Key(f, Keys.Right);
+                Assert.Equal(b, Ui.Get<string>(f, "zipfile"));
+                Assert.Contains("[1/1]", f.Text);
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void MangaAndComicModesJoinTwoPagesInTheirOrder()
+        {
+            string dir = Ui.Folder(10, 20, 30, 40);
+            Color first = Color.FromArgb(0, 100, 200), second = Color.FromArgb(10, 100, 200), third = Color.FromArgb(20, 100, 200);
+            Ui.Run(() =>
+            {
+                var f = Ui.Viewer();
+                f.openFile(Path.Combine(dir, "p1.png"));
+                Ui.Key(f, Keys.M);
+                var page = (Bitmap)Ui.Shown(f);
+                Assert.Equal(30, page.Width);
+                Assert.Equal(second.ToArgb(), page.GetPixel(0, 0).ToArgb());
+                Assert.Equal(first.ToArgb(), page.GetPixel(29, 0).ToArgb());
+                Assert.Contains("[Manga Mode] [" + Path.Combine(dir, "p2.png") + "] [2/4]", f.Text);
+                Ui.WaitFor(() => Ui.Get<bool>(f, "workerNextComplete"));
+                Ui.Key(f, Keys.Right);
+                Assert.Equal(70, Ui.Shown(f).Width);
+                Ui.Key(f, Keys.Left);
+                Assert.Equal(30, Ui.Shown(f).Width);
+                Ui.Key(f, Keys.M);
+                Assert.False(Ui.Get<bool>(f, "manga"));
+
+                f.openFile(Path.Combine(dir, "p2.png"));
+                Ui.Key(f, Keys.C);
+                page = (Bitmap)Ui.Shown(f);
+                Assert.Equal(50, page.Width);
+                Assert.Equal(second.ToArgb(), page.GetPixel(0, 0).ToArgb());
+                Assert.Equal(third.ToArgb(), page.GetPixel(49, 0).ToArgb());
+                Assert.Contains("[Comic Mode]", f.Text);
+                Ui.Key(f, Keys.F12);
+                Assert.Equal(70, Ui.Shown(f).Width);
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void ViewModesZoomAndPanSizeAndPlaceTheImage()
+        {
+            string dir = Ui.Folder(200);
+            Ui.Picture(Path.Combine(dir, "p1.png"), 200, 100, Color.Green);
+            Ui.Run(() =>
+            {
+                var f = Ui.Viewer();
+                var box = Ui.Get<PictureBox>(f, "pictureBox1");
+                var panel = Ui.Get<Panel>(f, "panel1");
+                f.openFile(Path.Combine(dir, "p1.png"));
+                Assert.Equal(new Size(200, 100), box.Size);
+                Ui.Click(f, "touchWindowsFromInsideToolStripMenuItem");
+                Assert.Equal(new Size(panel.Width, panel.Width / 2), box.Size);
+                Ui.Click(f, "touchWindowsFromOutsideToolStripMenuItem1");
+                Assert.Equal(new Size(panel.Height * 2, panel.Height), box.Size);
+                Ui.Click(f, "actualImageSizeToolStripMenuItem");
+                Assert.Equal(new Size(200, 100), box.Size);
+                Ui.Click(f, "fitToWindowToolStripMenuItem");
+                Assert.Equal(panel.Width, box.Width);
+                Ui.Click(f, "restoreToolStripMenuItem");
+                Assert.Equal(new Size(200, 100), box.Size);
+
+                Ui.Key(f, Keys.Add);
+                Assert.Equal(new Size(250, 125), box.Size);
+                Ui.Key(f, Keys.OemMinus);
+                Assert.Equal(new Size(200, 100), box.Size);
+                Ui.Call(f, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120));
+                Assert.Equal(new Size(250, 125), box.Size);
+
+                Point centred = box.Location;
+                Ui.Key(f, Keys.NumPad6);
+                Assert.Equal(centred.X + 50, box.Left);
+                Ui.Key(f, Keys.NumPad2);
+                Assert.Equal(centred.Y + 50, box.Top);
+                Ui.Key(f, Keys.NumPad5);
+                Assert.Equal(centred, box.Location);
+
+                f.Bounds = new Rectangle(40, 50, 640, 480);
+                f.Close();
+                f = Ui.Viewer();
+                Assert.Equal(new Rectangle(40, 50, 640, 480), f.Bounds);
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void FullScreenCoversTheScreenAndEscapeLeavesIt()
+        {
+            string dir = Ui.Folder(20);
+            Ui.Run(() =>
+            {
+                var f = Ui.Viewer();
+                f.openFile(Path.Combine(dir, "p1.png"));
+                Rectangle window = f.Bounds;
+                Ui.Key(f, Keys.F11);
+                Assert.Equal(FormBorderStyle.None, f.FormBorderStyle);
+                Assert.Equal(Screen.FromControl(f).Bounds, f.Bounds);
+                Assert.Equal(Color.Black, f.BackColor);
+                Ui.Key(f, Keys.Escape);
+                Assert.NotEqual(FormBorderStyle.None, f.FormBorderStyle);
+                Assert.Equal(window, f.Bounds);
+                Assert.True(f.Visible);
+
+                Ui.Call(f, "pictureBox1_MouseClick", f, new MouseEventArgs(MouseButtons.Middle, 1, 5, 5, 0));
+                Assert.Equal(FormBorderStyle.None, f.FormBorderStyle);
+                Ui.Key(f, Keys.F11);
+                Assert.Equal(window, f.Bounds);
+
+                Ui.Key(f, Keys.W);
+                Assert.Equal(Color.White, f.BackColor);
+                Ui.Key(f, Keys.W);
+                Assert.Equal(Color.FromArgb(40, 40, 40), f.BackColor);
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void SlideshowRunsInFullScreenAndAClickStopsIt()
+        {
+            string dir = Ui.Folder(30, 20);
+            Ui.Run(() =>
+            {
+                var f = Ui.Viewer();
+                var timer = Ui.Get<Timer>(f, "timer1");
+                f.openFile(Path.Combine(dir, "p1.png"));
+                Ui.Click(f, "secondsToolStripMenuItem");
+                Assert.True(timer.Enabled);
+                Assert.Equal(3000, timer.Interval);
+                Assert.Equal(FormBorderStyle.None, f.FormBorderStyle);
+                Ui.Click(f, "secondsToolStripMenuItem2");
+                Assert.Equal(10000, timer.Interval);
+
+                Ui.On<Slideshow>(d => { d.Controls.OfType<NumericUpDown>().Single().Value = 1; Ui.Ok(d); });
+                Ui.Click(f, "manualToolStripMenuItem1");
+                Assert.Equal(1000, timer.Interval);
+                Ui.WaitFor(() => f.Text.Contains("[2/2]"), 3000);
+
+                var box = Ui.Get<PictureBox>(f, "pictureBox1");
+                Point middle = box.PointToScreen(new Point(box.Width / 2, box.Height / 2));
+                Ui.X("mousemove " + middle.X + " " + middle.Y + " click 1");
+                Assert.False(timer.Enabled);
+                Ui.Key(f, Keys.Escape);
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void RotateAndFlipTurnThePixels()
+        {
+            string dir = Ui.Folder(2);
+            using (var b = new Bitmap(2, 1))
+            {
+                b.SetPixel(0, 0, Color.Red);
+                b.SetPixel(1, 0, Color.Blue);
+                b.Save(Path.Combine(dir, "p1.png"));
+            }
+            Ui.Run(() =>
+            {
+                var f = Ui.Viewer();
+                f.openFile(Path.Combine(dir, "p1.png"));
+                Ui.Key(f, Keys.Up);
+                var shown = (Bitmap)Ui.Shown(f);
+                Assert.Equal(new Size(1, 2), shown.Size);
+                Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(0, 0).ToArgb());
+                Ui.Key(f, Keys.Down);
+                Ui.Click(f, "flipHorizontalToolStripMenuItem");
+                shown = (Bitmap)Ui.Shown(f);
+                Assert.Equal(new Size(2, 1), shown.Size);
+                Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(0, 0).ToArgb());
+                Ui.Key(f, Keys.Down);
+                Ui.Click(f, "flipVerticalToolStripMenuItem");
+                shown = (Bitmap)Ui.Shown(f);
+                Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(0, 0).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(0, 1).ToArgb());
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void ResizeByPercentOrToAManualSize()
+        {
+            string dir = Ui.Folder(200);
+            Ui.Run(() =>
+            {
+                var f = Ui.Viewer();
+                f.openFile(Path.Combine(dir, "p1.png"));
+                Ui.Click(f, "toolStripMenuItem3");
+                Assert.Equal(new Size(100, 5), Ui.Shown(f).Size);
+                Assert.Contains("[100*5]", f.Text);
+                Ui.On<Resize>(d => { d.textBox1.Text = "40"; d.textBox2.Text = "30"; Ui.Ok(d); });
+                Ui.Click(f, "manualToolStripMenuItem");
+                Assert.Equal(new Size(40, 30), Ui.Shown(f).Size);
+                f.Close();
+            });
+        }
+    }
+}
