@@ -731,10 +731,11 @@ namespace pViewer
 
         private void manga_switch()
         {
-            // The displayed image is disposed before checking whether a page pair is available.
-            // When array_position is already within two of the end, the box keeps a disposed
-            // image.
-            pictureBox1.Image.Dispose();
+            // The displayed image is disposed only when a page pair follows to replace it.
+            if ((manga || comic) && array_position < (files.Count - 2))
+            {
+                pictureBox1.Image.Dispose();
+            }
             if (nextFile != null)
             {
                 nextFile.Dispose();

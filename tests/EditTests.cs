@@ -83,6 +83,13 @@ namespace pViewer.Tests
             });
         }
 
+        static void ShiftClick()
+        {
+            Ui.X("keydown shift");
+            Ui.X("click 1");
+            Ui.X("keyup shift");
+        }
+
         [Fact]
         public void TextIsWrittenWhereClickedInThePickedColour()
         {
@@ -95,7 +102,7 @@ namespace pViewer.Tests
                 var f = Showing(dir);
                 var box = Ui.Get<PictureBox>(f, "pictureBox1");
                 Ui.MouseOnImage(f, 10, 10);
-                Ui.X("keydown shift click 1 keyup shift");
+                ShiftClick();
                 var text = box.Controls.OfType<TextBox>().Single();
                 Clipboard.SetText("Hello");
                 text.ContextMenu.MenuItems[1].PerformClick();
@@ -113,9 +120,9 @@ namespace pViewer.Tests
                 Assert.True(blue);
                 Assert.Equal(Color.White.ToArgb(), shown.GetPixel(5, 5).ToArgb());
 
-                Ui.X("keydown shift click 1 keyup shift");
+                ShiftClick();
                 Assert.Single(box.Controls);
-                Ui.X("key Escape");
+                Ui.Key(f, Keys.Escape);
                 Assert.Empty(box.Controls);
                 Assert.True(f.Visible);
                 f.Close();
@@ -267,9 +274,12 @@ namespace pViewer.Tests
             });
         }
 
-        static void Batch(Form1 f, string item, int choice)
+        /// <summary>Runs a batch job with the given choice; then answers the dialogs that follow.</summary>
+        static void Batch(Form1 f, string item, int choice, Action then = null)
         {
             Ui.On<BatchResize>(d => { d.radioListBox1.SelectedIndex = choice; Ui.Ok(d); });
+            if (then != null)
+                then();
             Ui.Click(f, item);
         }
 
@@ -289,12 +299,10 @@ namespace pViewer.Tests
                 Batch(f, "resizeToolStripMenuItem1", 1);
                 Assert.Equal(new Size(20, 5), Output(dir, "Resized", "p1.png").Size);
                 Assert.Equal(new Size(10, 5), Output(dir, "Resized", "p2.png").Size);
-                Ui.OnMessage(DialogResult.OK);
-                Batch(f, "resizeToolStripMenuItem1", 0);
+                Batch(f, "resizeToolStripMenuItem1", 0, () => Ui.OnMessage(DialogResult.OK));
                 Assert.Equal("\"Resized\" folder already exists, delete it before continuing", Ui.Messages.Last());
                 Directory.Delete(Path.Combine(dir, "Resized"), true);
-                Ui.On<Resize>(d => { d.textBox1.Text = "8"; d.textBox2.Text = "8"; Ui.Ok(d); });
-                Batch(f, "resizeToolStripMenuItem1", 3);
+                Batch(f, "resizeToolStripMenuItem1", 3, () => Ui.On<Resize>(d => { d.textBox1.Text = "8"; d.textBox2.Text = "8"; Ui.Ok(d); }));
                 Assert.Equal(new Size(8, 2), Output(dir, "Resized", "p1.png").Size);
 
                 Batch(f, "rotateFlipToolStripMenuItem", 0);

@@ -30,11 +30,17 @@ namespace pViewer.Tests
         {
             string stubs = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Ui).Assembly.Location), "../../../../stubs/bin"));
             Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        /// <summary>Starts the UI thread (outside the type initializer, which that thread waits for).</summary>
+        static void Start()
+        {
             var ready = new ManualResetEvent(false);
             var thread = new Thread(() =>
             {
                 marshal = new Control();
                 marshal.CreateControl();
+                IntPtr handle = marshal.Handle;
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += delegate { Answer(); };
                 timer.Start();
@@ -49,6 +55,8 @@ namespace pViewer.Tests
 
         public static void Run(Action body)
         {
+            if (marshal == null)
+                Start();
             Exception error = null;
             marshal.Invoke((MethodInvoker)(() =>
             {
@@ -97,7 +105,11 @@ namespace pViewer.Tests
         /// <summary>The next file dialog is answered with path, as a user types it and presses Open or Save.</summary>
         public static void OnFile(string path)
         {
-            answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(f => f.GetType().Name == "DialogForm", f =>
+            // Mono's file dialog hangs when it closes while it still makes thumbnails, so the
+            // answer waits as a user would.
+            DateTime shown = DateTime.MaxValue;
+            answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(f => f.GetType().Name == "DialogForm"
+                && DateTime.Now > (shown = shown == DateTime.MaxValue ? DateTime.Now : shown).AddMilliseconds(1500), f =>
             {
                 f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();

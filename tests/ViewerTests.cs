@@ -43,7 +43,8 @@ namespace pViewer.Tests
                 Form1.Startup();
                 var f = new Form1();
                 f.Show();
-                Assert.Contains("compressionLevel=80", File.ReadAllText(ini));
+                Assert.True(File.Exists(ini));
+                Assert.Equal("80", Form1.ini.IniReadValue("settings", "compressionLevel"));
                 Assert.Equal("false", Form1.ini.IniReadValue("settings", "firstTime"));
                 Assert.NotNull(Ui.Shown(f));
                 f.Close();
@@ -145,7 +146,8 @@ namespace pViewer.Tests
             File.Move(Path.Combine(dir, "p3.png"), Path.Combine(dir, "p10.png"));
             string inner = Zip(Path.Combine(dir, "inner.zip"), Path.Combine(dir, "p1.png"));
             string book = Zip(Path.Combine(dir, "book.cbz"), Path.Combine(dir, "p10.png"), Path.Combine(dir, "p2.png"), inner);
-            string empty = Zip(Path.Combine(dir, "empty.zip"), inner);
+            File.WriteAllText(Path.Combine(dir, "notes.txt"), "no images");
+            string empty = Zip(Path.Combine(dir, "empty.zip"), Path.Combine(dir, "notes.txt"));
             File.Delete(inner);
             string pages = Path.Combine(dir, "pages");
             Ui.Run(() =>
@@ -212,23 +214,26 @@ namespace pViewer.Tests
                 Assert.Equal(second.ToArgb(), page.GetPixel(0, 0).ToArgb());
                 Assert.Equal(first.ToArgb(), page.GetPixel(29, 0).ToArgb());
                 Assert.Contains("[Manga Mode] [" + Path.Combine(dir, "p2.png") + "] [2/4]", f.Text);
-                Ui.WaitFor(() => Ui.Get<bool>(f, "workerNextComplete"));
                 Ui.Key(f, Keys.Right);
                 Assert.Equal(70, Ui.Shown(f).Width);
                 Ui.Key(f, Keys.Left);
-                Assert.Equal(30, Ui.Shown(f).Width);
+                Assert.Equal(50, Ui.Shown(f).Width);
                 Ui.Key(f, Keys.M);
                 Assert.False(Ui.Get<bool>(f, "manga"));
 
-                f.openFile(Path.Combine(dir, "p2.png"));
+                f.openFile(Path.Combine(dir, "p1.png"));
                 Ui.Key(f, Keys.C);
                 page = (Bitmap)Ui.Shown(f);
-                Assert.Equal(50, page.Width);
-                Assert.Equal(second.ToArgb(), page.GetPixel(0, 0).ToArgb());
-                Assert.Equal(third.ToArgb(), page.GetPixel(49, 0).ToArgb());
+                Assert.Equal(30, page.Width);
+                Assert.Equal(first.ToArgb(), page.GetPixel(0, 0).ToArgb());
+                Assert.Equal(second.ToArgb(), page.GetPixel(29, 0).ToArgb());
                 Assert.Contains("[Comic Mode]", f.Text);
                 Ui.Key(f, Keys.F12);
+                Assert.Equal(third.ToArgb(), ((Bitmap)Ui.Shown(f)).GetPixel(0, 0).ToArgb());
                 Assert.Equal(70, Ui.Shown(f).Width);
+                Ui.Key(f, Keys.F12);
+                Assert.Equal(70, Ui.Shown(f).Width);
+                Ui.Pump(100);
                 f.Close();
             });
         }
