@@ -63,7 +63,12 @@ namespace pViewer
             if (value == null || value.Length < 2)
                 return image;
 
-            switch (BitConverter.ToUInt16(value, 0))
+            // libgdiplus keeps the file's byte order: a big-endian 6 reads as 0x0600 here.
+            int orientation = BitConverter.ToUInt16(value, 0);
+            if (orientation > 8)
+                orientation = (value[0] << 8) | value[1];
+
+            switch (orientation)
             {
                 case 2:
                     image.RotateFlip(RotateFlipType.RotateNoneFlipX);
@@ -114,29 +119,12 @@ namespace pViewer
         /// </summary>
         public static Image invert(Image image)
         {
-            Bitmap result = new Bitmap(image);
-            image.Dispose();
-
-            Rectangle rect = new Rectangle(0, 0, result.Width, result.Height);
-            BitmapData data = result.LockBits(rect, ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
-            byte[] pixels = new byte[data.Stride * data.Height];
-            Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
-
-            for (int y = 0; y < data.Height; y++)
+            return eachPixel(image, (pixels, i) =>
             {
-                int row = y * data.Stride;
-                for (int x = 0; x < data.Width; x++)
-                {
-                    int i = row + x * 4;
-                    pixels[i] = (byte)(255 - pixels[i]);
-                    pixels[i + 1] = (byte)(255 - pixels[i + 1]);
-                    pixels[i + 2] = (byte)(255 - pixels[i + 2]);
-                }
-            }
-
-            Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
-            result.UnlockBits(data);
-            return result;
+                pixels[i] = (byte)(255 - pixels[i]);
+                pixels[i + 1] = (byte)(255 - pixels[i + 1]);
+                pixels[i + 2] = (byte)(255 - pixels[i + 2]);
+            });
         }
 
         /// <summary>
@@ -144,6 +132,21 @@ namespace pViewer
         /// is disposed.
         /// </summary>
         public static Image grayScale(Bitmap image)
+        {
+            return eachPixel(image, (pixels, i) =>
+            {
+                byte gray = (byte)(0.114 * pixels[i] + 0.587 * pixels[i + 1] + 0.299 * pixels[i + 2] + 0.5);
+                pixels[i] = gray;
+                pixels[i + 1] = gray;
+                pixels[i + 2] = gray;
+            });
+        }
+
+        /// <summary>
+        /// A new 32 bpp copy whose pixels (blue, green, red, alpha from index i) are changed one
+        /// by one. The source is disposed.
+        /// </summary>
+        private static Image eachPixel(Image image, Action<byte[], int> change)
         {
             Bitmap result = new Bitmap(image);
             image.Dispose();
@@ -155,14 +158,9 @@ namespace pViewer
 
             for (int y = 0; y < data.Height; y++)
             {
-                int row = y * data.Stride;
                 for (int x = 0; x < data.Width; x++)
                 {
-                    int i = row + x * 4;
-                    byte gray = (byte)(0.114 * pixels[i] + 0.587 * pixels[i + 1] + 0.299 * pixels[i + 2] + 0.5);
-                    pixels[i] = gray;
-                    pixels[i + 1] = gray;
-                    pixels[i + 2] = gray;
+                    change(pixels, y * data.Stride + x * 4);
                 }
             }
 
