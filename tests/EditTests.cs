@@ -12,14 +12,6 @@ namespace pViewer.Tests
     /// <summary>Changing, saving and managing images: jobs 11 to 20 of the viewer.</summary>
     public class EditTests
     {
-        /// <summary>A viewer showing dir/p1.png at its actual size, so screen and image pixels agree.</summary>
-        static Form1 Showing(string dir)
-        {
-            var f = Ui.Viewer();
-            f.openFile(Path.Combine(dir, "p1.png"));
-            return f;
-        }
-
         static Color Pixel(Form1 f, int x, int y)
         {
             return ((Bitmap)Ui.Shown(f)).GetPixel(x, y);
@@ -48,7 +40,7 @@ namespace pViewer.Tests
                 Form1.Startup();
                 Form1.ini.IniWriteValue("settings", "penColor", "Red");
                 Form1.ini.IniWriteValue("settings", "rectPenSize", "5");
-                var f = Showing(dir);
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Drag(f, "alt", 40, 20, 140, 70);
                 Assert.Equal(Color.Red.ToArgb(), Pixel(f, 40, 45).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), Pixel(f, 90, 45).ToArgb());
@@ -71,7 +63,7 @@ namespace pViewer.Tests
             Ui.Picture(Path.Combine(dir, "p1.png"), 200, 100, Color.FromArgb(220, 40, 40));
             Ui.Run(() =>
             {
-                var f = Showing(dir);
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 string title = f.Text;
                 Ui.Key(f, Keys.R);
                 Assert.EndsWith(" [Red Eye Correction Mode]", f.Text);
@@ -99,7 +91,7 @@ namespace pViewer.Tests
             {
                 Form1.Startup();
                 Form1.ini.IniWriteValue("settings", "textSize", "30");
-                var f = Showing(dir);
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 var box = Ui.Get<PictureBox>(f, "pictureBox1");
                 Ui.MouseOnImage(f, 10, 10);
                 ShiftClick();
@@ -144,7 +136,7 @@ namespace pViewer.Tests
             }
             Ui.Run(() =>
             {
-                var f = Showing(dir);
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Ui.Key(f, Keys.Control | Keys.I);
                 Assert.Equal(Color.FromArgb(195, 195, 195).ToArgb(), Pixel(f, 0, 0).ToArgb());
                 Ui.Click(f, "invertToolStripMenuItem");
@@ -191,7 +183,7 @@ namespace pViewer.Tests
             {
                 Form1.Startup();
                 Form1.ini.IniWriteValue("settings", "askSave", "true");
-                var f = Showing(dir);
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Ui.Key(f, Keys.Up);
                 Ui.OnMessage(DialogResult.Yes);
                 Ui.Key(f, Keys.Control | Keys.S);
@@ -221,7 +213,7 @@ namespace pViewer.Tests
             string dir = Ui.Folder(30, 20);
             Ui.Run(() =>
             {
-                var f = Showing(dir);
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Ui.Key(f, Keys.Control | Keys.C);
                 Assert.Equal(new Size(30, 10), Clipboard.GetImage().Size);
                 Clipboard.SetImage(new Bitmap(7, 5));
@@ -240,7 +232,7 @@ namespace pViewer.Tests
             {
                 Form1.Startup();
                 Form1.ini.IniWriteValue("settings", "askDelete", "true");
-                var f = Showing(dir);
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Ui.OnMessage(DialogResult.Yes);
                 Ui.Key(f, Keys.Delete);
                 Assert.False(File.Exists(Path.Combine(dir, "p1.png")));
@@ -261,7 +253,7 @@ namespace pViewer.Tests
             string dir = Ui.Folder(30, 20, 10);
             Ui.Run(() =>
             {
-                var f = Showing(dir);
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Ui.On<Rename>(d => { Assert.Equal("p1", d.textBox1.Text); d.textBox1.Text = "first"; Ui.Ok(d); });
                 Ui.Key(f, Keys.F2);
                 Assert.True(File.Exists(Path.Combine(dir, "first.png")));
@@ -295,7 +287,7 @@ namespace pViewer.Tests
             string dir = Ui.Folder(40, 20);
             Ui.Run(() =>
             {
-                var f = Showing(dir);
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Batch(f, "resizeToolStripMenuItem1", 1);
                 Assert.Equal(new Size(20, 5), Output(dir, "Resized", "p1.png").Size);
                 Assert.Equal(new Size(10, 5), Output(dir, "Resized", "p2.png").Size);
@@ -332,8 +324,7 @@ namespace pViewer.Tests
             {
                 Form1.Startup();
                 Form1.ini.IniWriteValue("settings", "automaticEXIF", "true");
-                var f = Ui.Viewer();
-                f.openFile(photo);
+                var f = Ui.Viewer(photo);
                 Assert.Equal(new Size(10, 20), Ui.Shown(f).Size);
                 string listed = null;
                 Ui.On<EXIF>(d => { listed = d.textBox1.Text; d.Close(); });

@@ -12,20 +12,13 @@ namespace pViewer.Tests
     /// <summary>Windows hosts, Dropbox, dialogs, the update check and exit: jobs 21 to 25 of the viewer.</summary>
     public class HostTests
     {
-        static Form1 Showing(string file)
-        {
-            var f = Ui.Viewer();
-            f.openFile(file);
-            return f;
-        }
-
         [Fact]
         public void WindowsHostsAreAskedAboutTheShownFile()
         {
             string p1 = Path.Combine(Ui.Folder(30), "p1.png");
             Ui.Run(() =>
             {
-                var f = Showing(p1);
+                var f = Ui.Viewer(p1);
                 Assert.Contains(p1, Ui.Stdout(() => Ui.Click(f, "setAsWallpaperToolStripMenuItem")));
                 string said = Ui.Stdout(() => Ui.Click(f, "infoToolStripMenuItem"));
                 Assert.Contains("properties", said);
@@ -49,7 +42,7 @@ namespace pViewer.Tests
             {
                 Form1.Startup();
                 Form1.ini.IniWriteValue("settings", "DropboxID", "");
-                var f = Showing(Path.Combine(dir, "p1.png"));
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Ui.OnMessage(DialogResult.OK);
                 Ui.Key(f, Keys.Control | Keys.D);
                 Assert.Equal("You need to insert your Dropbox user ID in the settings first.", Ui.Messages.Last());

@@ -171,14 +171,16 @@ namespace pViewer.Tests
             while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
         }
 
-        /// <summary>A shown viewer, started as Program.Main starts it.</summary>
-        public static Form1 Viewer()
+        /// <summary>A shown viewer, started as Program.Main starts it, showing file when one is given.</summary>
+        public static Form1 Viewer(string file = null)
         {
             Form1.Startup();
             Form1.ini.IniWriteValue("settings", "firstTime", "false");
             var f = new Form1();
             f.Show();
             Pump(100);
+            if (file != null)
+                f.openFile(file);
             return f;
         }
 

@@ -117,8 +117,7 @@ namespace pViewer.Tests
             string p1 = Path.Combine(dir, "p1.png"), p2 = Path.Combine(dir, "p2.png"), p3 = Path.Combine(dir, "p3.png");
             Ui.Run(() =>
             {
-                var f = Ui.Viewer();
-                f.openFile(p2);
+                var f = Ui.Viewer(p2);
                 Ui.Key(f, Keys.Right);
                 Assert.Equal(Title(p3, 10, 10, 3, 3), f.Text);
                 Ui.WaitFor(() => Ui.Get<bool>(f, "workerNextComplete"));
@@ -206,8 +205,7 @@ namespace pViewer.Tests
             Color first = Color.FromArgb(0, 100, 200), second = Color.FromArgb(10, 100, 200), third = Color.FromArgb(20, 100, 200);
             Ui.Run(() =>
             {
-                var f = Ui.Viewer();
-                f.openFile(Path.Combine(dir, "p1.png"));
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Ui.Key(f, Keys.M);
                 var page = (Bitmap)Ui.Shown(f);
                 Assert.Equal(30, page.Width);
@@ -290,8 +288,7 @@ namespace pViewer.Tests
             string dir = Ui.Folder(20);
             Ui.Run(() =>
             {
-                var f = Ui.Viewer();
-                f.openFile(Path.Combine(dir, "p1.png"));
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Rectangle window = f.Bounds;
                 Ui.Key(f, Keys.F11);
                 Assert.Equal(FormBorderStyle.None, f.FormBorderStyle);
@@ -357,8 +354,7 @@ namespace pViewer.Tests
             }
             Ui.Run(() =>
             {
-                var f = Ui.Viewer();
-                f.openFile(Path.Combine(dir, "p1.png"));
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Ui.Key(f, Keys.Up);
                 var shown = (Bitmap)Ui.Shown(f);
                 Assert.Equal(new Size(1, 2), shown.Size);
@@ -383,8 +379,7 @@ namespace pViewer.Tests
             string dir = Ui.Folder(200);
             Ui.Run(() =>
             {
-                var f = Ui.Viewer();
-                f.openFile(Path.Combine(dir, "p1.png"));
+                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
                 Ui.Click(f, "toolStripMenuItem3");
                 Assert.Equal(new Size(100, 5), Ui.Shown(f).Size);
                 Assert.Contains("[100*5]", f.Text);
