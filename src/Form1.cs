@@ -111,7 +111,7 @@ namespace pViewer
         /// Both cases and the "*." forms are listed, so a lookup by exact string matches ".jpg" and
         /// ".JPG" but not mixed case such as ".Jpg".
         /// </summary>
-        static string[] imageExtensions = {".JPG", ".JPEG", ".JPE", ".BMP", ".GIF", ".PNG", ".TIFF", ".TBN", ".ICO", ".jpg", ".jpeg", ".jpe", ".bmp", ".gif", ".png", ".tiff", ".tbn", ".ico", "*.JPG", "*.JPEG", "*.JPE", "*.BMP", "*.GIF", "*.PNG", "*.TIFF", "*.TBN", "*.ICO", "*.jpg", "*.jpeg", "*.jpe", "*.bmp", "*.gif", "*.png", "*.tiff", "*.tbn", "*.ico" };
+        static string[] imageExtensions = {".JPG", ".JPEG", ".JPE", ".BMP", ".GIF", ".PNG", ".TIFF", ".TIF", ".TBN", ".ICO", ".jpg", ".jpeg", ".jpe", ".bmp", ".gif", ".png", ".tiff", ".tbn", ".ico", "*.JPG", "*.JPEG", "*.JPE", "*.BMP", "*.GIF", "*.PNG", "*.TIFF", "*.TBN", "*.ICO", "*.jpg", "*.jpeg", "*.jpe", "*.bmp", "*.gif", "*.png", "*.tiff", "*.tbn", "*.ico" };
         static string[] archiveExtensions = {".rar", ".RAR", "*.rar", "*.RAR",".zip", ".ZIP", "*.zip", "*.ZIP",".cbz",".CBZ","*.cbz", "*.CBZ",".cbr",".CBR","*.cbr","*.CBR"};
 
         private System.Drawing.Image img;
@@ -494,7 +494,7 @@ namespace pViewer
             {
                 // These are the defaults written on first run; updateTime is seeded with today, so
                 // the first update check happens on a later day.
-                string[] lines = { "[settings]", "zip_path=.\\temp", "rectPenSize=5", "penColor=Red", "askDelete=true", "askSave=true"
+                string[] lines = { "[settings]", "zip_path=." + Path.DirectorySeparatorChar + "temp", "rectPenSize=5", "penColor=Red", "askDelete=true", "askSave=true"
                 , "cropColor=Red","textColor=Red","textFont=Verdana", "textSize=10", "firstTime=true", "compressionLevel=80", 
                   "automaticEXIF=true", "checkUpdate=true", "updateTime=" + DateTime.Now.ToString("yyyyMMdd"),
                   "DropboxID=", "archiveAssumeManga=false", "archiveAssumeComic=false"};

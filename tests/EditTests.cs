@@ -203,6 +203,13 @@ namespace pViewer.Tests
                 Ui.Key(f, Keys.Control | Keys.Alt | Keys.S);
                 using (var saved = Image.FromFile(gif))
                     Assert.Equal(ImageFormat.Gif, saved.RawFormat);
+
+                string tif = Path.Combine(dir, "copy.tif");
+                Ui.OnFile(tif);
+                Ui.Key(f, Keys.Control | Keys.Alt | Keys.S);
+                Ui.OnFile(tif);
+                Ui.Key(f, Keys.Control | Keys.O);
+                Assert.EndsWith("[" + tif + "] [10*30] [3/5]", f.Text);
                 f.Close();
             });
         }

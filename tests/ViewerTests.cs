@@ -148,28 +148,29 @@ namespace pViewer.Tests
             File.WriteAllText(Path.Combine(dir, "notes.txt"), "no images");
             string empty = Zip(Path.Combine(dir, "empty.zip"), Path.Combine(dir, "notes.txt"));
             File.Delete(inner);
-            string pages = Path.Combine(dir, "pages");
+            File.Delete(Path.Combine(Path.GetDirectoryName(Exe), "settings.ini"));
             Ui.Run(() =>
             {
-                Form1.Startup();
-                Form1.ini.IniWriteValue("settings", "zip_path", pages);
                 var f = Ui.Viewer();
                 Drop(f, book);
                 var files = Ui.Get<System.Collections.Generic.List<string>>(f, "files");
+                string pages = Path.GetDirectoryName(files[0]);
                 Assert.Equal(new[] { "p1.png", "p2.png", "p10.png" }, files.Select(Path.GetFileName));
-                Assert.All(files, page => Assert.StartsWith(pages + Path.DirectorySeparatorChar, page));
+                Assert.All(files, page => Assert.StartsWith(Path.GetFullPath("temp") + Path.DirectorySeparatorChar, Path.GetFullPath(page)));
                 Assert.Equal(Title(files[0], 30, 10, 1, 3), f.Text);
                 Assert.True(File.Exists(book));
                 Ui.Key(f, Keys.Right);
                 Assert.Equal(Title(files[1], 20, 10, 2, 3), f.Text);
+                Ui.Key(f, Keys.Right);
+                Assert.Equal(Title(files[2], 10, 10, 3, 3), f.Text);
                 f.Close();
-                Assert.Empty(Directory.GetFileSystemEntries(pages));
+                Assert.False(Directory.Exists(pages));
 
                 f = Ui.Viewer();
                 Ui.OnMessage(DialogResult.OK);
                 Drop(f, empty);
                 Assert.Equal("this archive doesn't contain image files", Ui.Messages.Last());
-                Assert.Empty(Directory.GetFileSystemEntries(pages));
+                Assert.Empty(Directory.GetFileSystemEntries(Form1.tempPath));
                 f.Close();
             });
         }
