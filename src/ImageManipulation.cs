@@ -13,8 +13,8 @@ namespace pViewer
     /// the borders and the two resizes) dispose the image they are given, because the batch
     /// callers pass Image.FromFile results straight in and the interactive callers replace
     /// pictureBox1.Image with the result. ScaleImage keeps its source, since the effect previews
-    /// scale the image that stays on screen. rotateFlip and exifRotation turn the given image in
-    /// place and return it.
+    /// scale the image that stays on screen. rotateFlip turns a copy and disposes the given image
+    /// too; exifRotation turns the given image in place and returns it.
     /// </summary>
     public static class ImageManipulation
     {
@@ -249,11 +249,14 @@ namespace pViewer
         }
 
         /// <summary>
-        /// Turns the image in place, 90 to the right and 270 to the left, or with angle 0 flips
-        /// it on the "horizontal" or "vertical" axis, and returns the same image.
+        /// Turns a copy of the image, 90 to the right and 270 to the left, or with angle 0 flips
+        /// it on the "horizontal" or "vertical" axis, disposes the given image and returns the
+        /// copy: libgdiplus loses or corrupts the turn of an image that has already been drawn.
         /// </summary>
-        public static Image rotateFlip(Image image, int angle, string axis)
+        public static Image rotateFlip(Image given, int angle, string axis)
         {
+            Image image = (Image)given.Clone();
+            given.Dispose();
             if (angle == 90)
                 image.RotateFlip(RotateFlipType.Rotate90FlipNone);
             else if (angle == 270)

@@ -8,6 +8,12 @@ namespace bambit.forms.controls
 {
     public class PictureBoxExtended : PictureBox
     {
+        public PictureBoxExtended()
+        {
+            // libgdiplus leaves a 24-bit image drawn 1:1 into a double-buffered control blank.
+            DoubleBuffered = false;
+        }
+
         // The cursor in image pixels: Zoom scales the image to fit and centres it.
         public Point MousePositionOnImage
         {

@@ -344,32 +344,54 @@ namespace pViewer.Tests
         }
 
         [Fact]
-        public void RotateAndFlipTurnThePixels()
+        public void RotateAndFlipTurnThePixelsOfAJpegAndAnRgbaPngOnScreen()
         {
             string dir = Ui.Folder(2);
-            using (var b = new Bitmap(2, 1))
-            {
-                b.SetPixel(0, 0, Color.Red);
-                b.SetPixel(1, 0, Color.Blue);
-                b.Save(Path.Combine(dir, "p1.png"));
-            }
+            foreach (string name in new[] { "p1.png", "p2.jpg" })
+                using (var b = new Bitmap(32, 16))
+                {
+                    using (var g = Graphics.FromImage(b))
+                    {
+                        g.Clear(Color.Red);
+                        g.FillRectangle(Brushes.Blue, 16, 0, 16, 16);
+                    }
+                    b.Save(Path.Combine(dir, name), name.EndsWith(".png") ? System.Drawing.Imaging.ImageFormat.Png : System.Drawing.Imaging.ImageFormat.Jpeg);
+                }
             Ui.Run(() =>
             {
-                var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
-                Ui.Key(f, Keys.Up);
-                var shown = (Bitmap)Ui.Shown(f);
-                Assert.Equal(new Size(1, 2), shown.Size);
-                Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(0, 0).ToArgb());
-                Ui.Key(f, Keys.Down);
-                Ui.Click(f, "flipHorizontalToolStripMenuItem");
-                shown = (Bitmap)Ui.Shown(f);
-                Assert.Equal(new Size(2, 1), shown.Size);
-                Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(0, 0).ToArgb());
-                Ui.Key(f, Keys.Down);
-                Ui.Click(f, "flipVerticalToolStripMenuItem");
-                shown = (Bitmap)Ui.Shown(f);
-                Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(0, 0).ToArgb());
-                Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(0, 1).ToArgb());
+                var f = Ui.Viewer();
+                var box = Ui.Get<PictureBox>(f, "pictureBox1");
+                Func<Color, string> hue = c => c.R > 150 && c.B < 100 ? "red" : c.B > 150 && c.R < 100 ? "blue" : c.ToString();
+                // The colour at the image's pixel (x, y), in the image and on the screen.
+                Func<int, int, string> at = (x, y) =>
+                {
+                    Ui.Pump(100);
+                    Color c = ((Bitmap)Ui.Shown(f)).GetPixel(x, y);
+                    using (var screen = new Bitmap(1, 1))
+                    {
+                        using (var g = Graphics.FromImage(screen))
+                            g.CopyFromScreen(box.PointToScreen(new Point(x, y)), Point.Empty, new Size(1, 1));
+                        return hue(c) + " " + hue(screen.GetPixel(0, 0));
+                    }
+                };
+                foreach (string name in new[] { "p2.jpg", "p1.png" })
+                {
+                    f.openFile(Path.Combine(dir, name));
+                    Assert.Equal("red red", at(1, 1));
+                    Ui.Key(f, Keys.Up);
+                    Assert.Equal(new Size(16, 32), Ui.Shown(f).Size);
+                    Assert.Equal("red red", at(1, 1));
+                    Assert.Equal("blue blue", at(1, 30));
+                    Ui.Key(f, Keys.Down);
+                    Ui.Click(f, "flipHorizontalToolStripMenuItem");
+                    Assert.Equal(new Size(32, 16), Ui.Shown(f).Size);
+                    Assert.Equal("blue blue", at(1, 1));
+                    Ui.Click(f, "rotate90ToolStripMenuItem1");
+                    Assert.Equal("red red", at(1, 1));
+                    Ui.Click(f, "flipVerticalToolStripMenuItem");
+                    Assert.Equal("blue blue", at(1, 1));
+                    Assert.Equal("red red", at(1, 30));
+                }
                 f.Close();
             });
         }
