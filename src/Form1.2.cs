@@ -95,6 +95,7 @@ namespace pViewer
 									// the first argument. The comic branch passes them the other
 									// way round.
 									pictureBox1.Image = ImageManipulation.manga_join(files[array_position + 1],files[array_position]);
+									array_position++;
 								}
 								else
 								{
@@ -128,6 +129,7 @@ namespace pViewer
 								if(array_position < files.Count - 1)
 								{
 									pictureBox1.Image = ImageManipulation.manga_join(files[array_position],files[array_position + 1]);
+									array_position++;
 								}
 								else
 								{
@@ -166,8 +168,8 @@ namespace pViewer
 								this.Text = "pViewer " + VER + " [" + fileOpen + "] [" + pictureBox1.Image.Width.ToString() + "*" + pictureBox1.Image.Height.ToString() + "] [" + (array_position + 1) + "/" + files.Count + "]";
 							}
 						}
-						// The previous handler reads these flags to see whether the last move was
-						// forward.
+						// The next move reads back to see whether this one was forward, and so
+						// whether the prefetched image follows it.
 						back = false;
 						next = true;
 					}
@@ -239,7 +241,7 @@ namespace pViewer
 		}
 		/// <summary>
 		/// Prefetches the spread after the current one for manga or comic mode. Example: with 10
-		/// files and position 6, manga joins pages 9 and 8. From position 7 on, there are not two
+		/// files and position 6, manga joins files 8 and 7. From position 8 on, there are not two
 		/// pages left, so nextFile becomes null.
 		/// </summary>
 		private void workNextComicManga()
@@ -249,9 +251,9 @@ namespace pViewer
 			workerNextComplete = false;
 			if(manga)
 			{
-				if(array_position < files.Count - 3)
+				if(array_position < files.Count - 2)
 				{
-					nextFile = ImageManipulation.manga_join(files[array_position + 3], files[array_position + 2]);
+					nextFile = ImageManipulation.manga_join(files[array_position + 2], files[array_position + 1]);
 				}
 				else
 				{
@@ -260,9 +262,9 @@ namespace pViewer
 			}
 			else if(comic)
 			{
-				if(array_position < files.Count - 3)
+				if(array_position < files.Count - 2)
 				{
-					nextFile = ImageManipulation.manga_join(files[array_position + 2], files[array_position + 3]);
+					nextFile = ImageManipulation.manga_join(files[array_position + 1], files[array_position + 2]);
 				}
 				else
 				{
@@ -292,12 +294,6 @@ namespace pViewer
 						{
 							if((array_position - 2) >= 0 && array_position <= files.Count - 1)
 							{
-								// After a forward move the position is bumped by one before the
-								// pair to the left of it is chosen.
-								if(next)
-								{
-									array_position++;
-								}
 								// The later page comes first here, as in forward manga mode.
 								// Afterwards the position steps back one more because a spread
 								// spans two pages.
@@ -312,17 +308,13 @@ namespace pViewer
 								pictureBox1.Image = ImageManipulation.manga_join(files[files.Count - 1],files[0]);
 								array_position = files.Count - 1;
 							}
-							this.Text = "pViewer " + VER + " [Manga Mode] [" + slideshow + "] [" + (array_position + 1) + "/" + files.Count + "]";
+							this.Text = "pViewer " + VER + " [Manga Mode] [" + files[array_position % files.Count] + "] [" + (array_position + 1) + "/" + files.Count + "]";
 							pictureBox1ResizeAll();
 						}
 						else if(comic)
 						{
 							if((array_position - 2) >= 0 && array_position <= files.Count - 1)
 							{
-								if(next)
-								{
-									array_position++;
-								}
 								pictureBox1.Image = ImageManipulation.manga_join(files[array_position - 2],files[array_position - 1]);
 								array_position--;
 							}
@@ -331,7 +323,7 @@ namespace pViewer
 								pictureBox1.Image = ImageManipulation.manga_join(files[0],files[files.Count - 1]);
 								array_position = files.Count;
 							}
-							this.Text = "pViewer " + VER + " [Comic Mode] [" + slideshow + "] [" + (array_position + 1) + "/" + files.Count + "]";
+							this.Text = "pViewer " + VER + " [Comic Mode] [" + files[array_position % files.Count] + "] [" + (array_position + 1) + "/" + files.Count + "]";
 							pictureBox1ResizeAll();
 						}
 						else
@@ -584,11 +576,11 @@ namespace pViewer
 						mangaModeToolStripMenuItem.Checked = true;
 						comicModeToolStripMenuItem.Checked = false;
 						// On the last file the first spread wraps to the last and first pages. The
-						// position is advanced because the spread covers two files.
+						// position moves to the spread's second page, the first file.
 						if(array_position == files.Count - 1)
 						{
 							pictureBox1.Image = ImageManipulation.manga_join(files[files.Count - 1],files[0]);
-							array_position++;
+							array_position = 0;
 						}
 						else
 						{
@@ -662,7 +654,7 @@ namespace pViewer
 						if(array_position == files.Count-1)
 						{
 							pictureBox1.Image = ImageManipulation.manga_join(files[0],files[files.Count - 1]);
-							array_position++;
+							array_position = 0;
 						}
 						else
 						{

@@ -732,7 +732,7 @@ namespace pViewer
         private void manga_switch()
         {
             // The displayed image is disposed only when a page pair follows to replace it.
-            if ((manga || comic) && array_position < (files.Count - 2))
+            if ((manga || comic) && array_position < (files.Count - 1))
             {
                 pictureBox1.Image.Dispose();
             }
@@ -741,22 +741,22 @@ namespace pViewer
                 nextFile.Dispose();
             }
             // In manga mode the higher-index file is passed first, so the pair reads right to
-            // left; comic mode passes the pages in index order. The index must stay at least two
-            // below Count so that array_position + 1 exists after the increment.
+            // left; comic mode passes the pages in index order. The index must stay below
+            // Count - 1 so that array_position still exists after the increment.
             if (manga && files.Count != 0)
             {
-                if (array_position < (files.Count - 2))
+                if (array_position < (files.Count - 1))
                 {
                     array_position++;
-                    pictureBox1.Image = ImageManipulation.manga_join(files[array_position + 1], files[array_position]);
+                    pictureBox1.Image = ImageManipulation.manga_join(files[array_position], files[array_position - 1]);
                 }
             }
             else if (comic && files.Count != 0)
             {
-                if (array_position < (files.Count - 2))
+                if (array_position < (files.Count - 1))
                 {
                     array_position++;
-                    pictureBox1.Image = ImageManipulation.manga_join(files[array_position], files[array_position + 1]);
+                    pictureBox1.Image = ImageManipulation.manga_join(files[array_position - 1], files[array_position]);
                 }
             }
             // The flag is cleared so that the next navigation does not reuse a prefetched result

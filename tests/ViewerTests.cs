@@ -200,38 +200,48 @@ namespace pViewer.Tests
         }
 
         [Fact]
-        public void MangaAndComicModesJoinTwoPagesInTheirOrder()
+        public void MangaAndComicModesStepByWholeSpreads()
         {
-            string dir = Ui.Folder(10, 20, 30, 40);
-            Color first = Color.FromArgb(0, 100, 200), second = Color.FromArgb(10, 100, 200), third = Color.FromArgb(20, 100, 200);
+            string dir = Ui.Folder(10, 10, 10, 10, 10, 10, 10, 10);
             Ui.Run(() =>
             {
                 var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
-                Ui.Key(f, Keys.M);
-                var page = (Bitmap)Ui.Shown(f);
-                Assert.Equal(30, page.Width);
-                Assert.Equal(second.ToArgb(), page.GetPixel(0, 0).ToArgb());
-                Assert.Equal(first.ToArgb(), page.GetPixel(29, 0).ToArgb());
-                Assert.Contains("[Manga Mode] [" + Path.Combine(dir, "p2.png") + "] [2/4]", f.Text);
-                Ui.Key(f, Keys.Right);
-                Assert.Equal(70, Ui.Shown(f).Width);
-                Ui.Key(f, Keys.Left);
-                Assert.Equal(50, Ui.Shown(f).Width);
-                Ui.Key(f, Keys.M);
-                Assert.False(Ui.Get<bool>(f, "manga"));
-
-                f.openFile(Path.Combine(dir, "p1.png"));
-                Ui.Key(f, Keys.C);
-                page = (Bitmap)Ui.Shown(f);
-                Assert.Equal(30, page.Width);
-                Assert.Equal(first.ToArgb(), page.GetPixel(0, 0).ToArgb());
-                Assert.Equal(second.ToArgb(), page.GetPixel(29, 0).ToArgb());
-                Assert.Contains("[Comic Mode]", f.Text);
-                Ui.Key(f, Keys.F12);
-                Assert.Equal(third.ToArgb(), ((Bitmap)Ui.Shown(f)).GetPixel(0, 0).ToArgb());
-                Assert.Equal(70, Ui.Shown(f).Width);
-                Ui.Key(f, Keys.F12);
-                Assert.Equal(70, Ui.Shown(f).Width);
+                foreach (Keys mode in new[] { Keys.M, Keys.C })
+                {
+                    // The shown pages in reading order (manga from the right), page n being red 10 * (n - 1).
+                    Func<string> spread = () =>
+                    {
+                        var b = (Bitmap)Ui.Shown(f);
+                        int left = b.GetPixel(0, 0).R / 10 + 1, right = b.GetPixel(b.Width - 1, 0).R / 10 + 1;
+                        return mode == Keys.M ? right + "," + left : left + "," + right;
+                    };
+                    Func<Keys, int, string> press = (key, wait) =>
+                    {
+                        Ui.Key(f, key);
+                        Ui.Pump(wait);
+                        return spread() + " " + f.Text.Substring(f.Text.LastIndexOf(Path.DirectorySeparatorChar + "p") + 1);
+                    };
+                    Ui.Key(f, Keys.Home);
+                    Assert.Equal("1,2 p2.png] [2/8]", press(mode, 0));
+                    Assert.Equal("3,4 p4.png] [4/8]", press(Keys.Right, 0));
+                    Assert.Equal("5,6 p6.png] [6/8]", press(Keys.Right, 300));
+                    Assert.Equal("7,8 p8.png] [8/8]", press(Keys.Right, 300));
+                    Ui.Key(f, Keys.F12);
+                    Assert.Equal("7,8", spread());
+                    Assert.Equal("1,2 p2.png] [2/8]", press(Keys.Right, 0));
+                    Assert.Equal("3,4 p4.png] [4/8]", press(Keys.Right, 0));
+                    Assert.Equal("5,6 p6.png] [6/8]", press(Keys.Right, 0));
+                    Assert.Equal("7,8 p8.png] [8/8]", press(Keys.Right, 0));
+                    Assert.Equal("5,6 p6.png] [6/8]", press(Keys.Left, 0));
+                    Assert.Equal("3,4 p4.png] [4/8]", press(Keys.Left, 0));
+                    Ui.Key(f, Keys.F12);
+                    Assert.Equal("4,5", spread());
+                    Assert.Equal("6,7 p7.png] [7/8]", press(Keys.Right, 0));
+                    Ui.Key(f, mode);
+                    Ui.Key(f, Keys.End);
+                    Assert.Equal("1,8 p1.png] [1/8]", press(mode, 0));
+                    Ui.Key(f, mode);
+                }
                 Ui.Pump(100);
                 f.Close();
             });
