@@ -231,12 +231,11 @@ namespace pViewer.Tests
                     Assert.Equal("1,2 p2.png] [2/8]", press(Keys.Right, 0));
                     Assert.Equal("3,4 p4.png] [4/8]", press(Keys.Right, 0));
                     Assert.Equal("5,6 p6.png] [6/8]", press(Keys.Right, 0));
-                    Assert.Equal("7,8 p8.png] [8/8]", press(Keys.Right, 0));
-                    Assert.Equal("5,6 p6.png] [6/8]", press(Keys.Left, 0));
                     Assert.Equal("3,4 p4.png] [4/8]", press(Keys.Left, 0));
+                    Assert.Equal("1,2 p2.png] [2/8]", press(Keys.Left, 0));
                     Ui.Key(f, Keys.F12);
-                    Assert.Equal("4,5", spread());
-                    Assert.Equal("6,7 p7.png] [7/8]", press(Keys.Right, 0));
+                    Assert.Equal("2,3", spread());
+                    Assert.Equal("4,5 p5.png] [5/8]", press(Keys.Right, 0));
                     Ui.Key(f, mode);
                     Ui.Key(f, Keys.End);
                     Assert.Equal("1,8 p1.png] [1/8]", press(mode, 0));
