@@ -88,7 +88,6 @@ namespace pViewer
 							}
 							else
 							{
-								workerNextComplete = false;
 								if(array_position < files.Count - 1)
 								{
 									// Manga pages read right to left, so the later page goes in
@@ -104,6 +103,9 @@ namespace pViewer
 									pictureBox1.Image = ImageManipulation.manga_join(files[files.Count - 1],files[0]);
 								}
 							}
+							// Cleared before the worker starts, so a quick next press does not
+							// take the spread just shown again.
+							workerNextComplete = false;
 							Thread nextToolStrip1 = new Thread(workNextComicManga);
 							nextToolStrip1.Start();
 							this.Text = "pViewer " + VER + " [Manga Mode] [" + files[array_position] + "] [" + (array_position + 1) + "/" + files.Count + "]";
@@ -125,7 +127,6 @@ namespace pViewer
 							}
 							else
 							{
-								workerNextComplete = false;
 								if(array_position < files.Count - 1)
 								{
 									pictureBox1.Image = ImageManipulation.manga_join(files[array_position],files[array_position + 1]);
@@ -136,6 +137,7 @@ namespace pViewer
 									pictureBox1.Image = ImageManipulation.manga_join(files[files.Count - 1],files[0]);
 								}
 							}
+							workerNextComplete = false;
 							Thread nextToolStrip1 = new Thread(workNextComicManga);
 							nextToolStrip1.Start();
 							this.Text = "pViewer " + VER + " [Comic Mode] [" + files[array_position] + "] [" + (array_position + 1) + "/" + files.Count + "]";
@@ -161,6 +163,7 @@ namespace pViewer
 							{
 								open(slide);
 							}
+							workerNextComplete = false;
 							Thread nextToolStrip = new Thread(workNext);
 							nextToolStrip.Start();
 							lock(pictureBox1.Image)
