@@ -11,6 +11,8 @@ namespace Ini
     {
         private readonly string path;
         private readonly FileIniDataParser parser = new FileIniDataParser();
+        // The update check writes from its own thread while the window reads: one at a time.
+        private static readonly object gate = new object();
 
         public IniFile(string path)
         {
@@ -25,16 +27,22 @@ namespace Ini
 
         public string IniReadValue(string section, string key)
         {
-            KeyDataCollection keys = Read()[section];
-            return keys == null ? "" : keys[key] ?? "";
+            lock (gate)
+            {
+                KeyDataCollection keys = Read()[section];
+                return keys == null ? "" : keys[key] ?? "";
+            }
         }
 
         public void IniWriteValue(string section, string key, string value)
         {
-            IniData data = Read();
-            data.Sections.AddSection(section);
-            data[section][key] = value;
-            parser.WriteFile(path, data, new UTF8Encoding(false));
+            lock (gate)
+            {
+                IniData data = Read();
+                data.Sections.AddSection(section);
+                data[section][key] = value;
+                parser.WriteFile(path, data, new UTF8Encoding(false));
+            }
         }
     }
 }
