@@ -99,8 +99,10 @@ namespace pViewer
 								else
 								{
 									// On the last file the spread pairs the last page with the
-									// first one.
+									// first one. Its position is Count, which Previous and the
+									// titles read modulo Count.
 									pictureBox1.Image = ImageManipulation.manga_join(files[files.Count - 1],files[0]);
+									array_position = files.Count;
 								}
 							}
 							// Cleared before the worker starts, so a quick next press does not
@@ -108,7 +110,7 @@ namespace pViewer
 							workerNextComplete = false;
 							Thread nextToolStrip1 = new Thread(workNextComicManga);
 							nextToolStrip1.Start();
-							this.Text = "pViewer " + VER + " [Manga Mode] [" + files[array_position] + "] [" + (array_position + 1) + "/" + files.Count + "]";
+							this.Text = "pViewer " + VER + " [Manga Mode] [" + files[array_position % files.Count] + "] [" + (array_position % files.Count + 1) + "/" + files.Count + "]";
 							pictureBox1ResizeAll();
 						}
 						else if(comic)
@@ -135,12 +137,13 @@ namespace pViewer
 								else
 								{
 									pictureBox1.Image = ImageManipulation.manga_join(files[files.Count - 1],files[0]);
+									array_position = files.Count;
 								}
 							}
 							workerNextComplete = false;
 							Thread nextToolStrip1 = new Thread(workNextComicManga);
 							nextToolStrip1.Start();
-							this.Text = "pViewer " + VER + " [Comic Mode] [" + files[array_position] + "] [" + (array_position + 1) + "/" + files.Count + "]";
+							this.Text = "pViewer " + VER + " [Comic Mode] [" + files[array_position % files.Count] + "] [" + (array_position % files.Count + 1) + "/" + files.Count + "]";
 							pictureBox1ResizeAll();
 						}
 						else
@@ -306,12 +309,11 @@ namespace pViewer
 							else
 							{
 								// Near the start of the list the spread wraps to the last and
-								// first pages. Manga then sets the position to Count - 1, while
-								// comic below sets it to Count.
+								// first pages, at position Count as in comic below and in Next.
 								pictureBox1.Image = ImageManipulation.manga_join(files[files.Count - 1],files[0]);
-								array_position = files.Count - 1;
+								array_position = files.Count;
 							}
-							this.Text = "pViewer " + VER + " [Manga Mode] [" + files[array_position % files.Count] + "] [" + (array_position + 1) + "/" + files.Count + "]";
+							this.Text = "pViewer " + VER + " [Manga Mode] [" + files[array_position % files.Count] + "] [" + (array_position % files.Count + 1) + "/" + files.Count + "]";
 							pictureBox1ResizeAll();
 						}
 						else if(comic)
@@ -326,7 +328,7 @@ namespace pViewer
 								pictureBox1.Image = ImageManipulation.manga_join(files[0],files[files.Count - 1]);
 								array_position = files.Count;
 							}
-							this.Text = "pViewer " + VER + " [Comic Mode] [" + files[array_position % files.Count] + "] [" + (array_position + 1) + "/" + files.Count + "]";
+							this.Text = "pViewer " + VER + " [Comic Mode] [" + files[array_position % files.Count] + "] [" + (array_position % files.Count + 1) + "/" + files.Count + "]";
 							pictureBox1ResizeAll();
 						}
 						else
@@ -578,9 +580,10 @@ namespace pViewer
 						comic = false;
 						mangaModeToolStripMenuItem.Checked = true;
 						comicModeToolStripMenuItem.Checked = false;
-						// On the last file the first spread wraps to the last and first pages. The
-						// position moves to the spread's second page, the first file.
-						if(array_position == files.Count - 1)
+						// On the last file, or on the other mode's wrap spread (position Count), the
+						// first spread wraps to the last and first pages. The position moves to the
+						// spread's second page, the first file.
+						if(array_position >= files.Count - 1)
 						{
 							pictureBox1.Image = ImageManipulation.manga_join(files[files.Count - 1],files[0]);
 							array_position = 0;
@@ -599,7 +602,9 @@ namespace pViewer
 					}
 					else
 					{
-						// Leaving manga mode reopens the current file as a single image.
+						// Leaving manga mode reopens the current file as a single image; the wrap
+						// spread's position Count becomes the first file's.
+						array_position %= files.Count;
 						open(files[array_position]);
 						manga = false;
 						mangaModeToolStripMenuItem.Checked = false;
@@ -654,7 +659,7 @@ namespace pViewer
 						manga = false;
 						comicModeToolStripMenuItem.Checked = true;
 						mangaModeToolStripMenuItem.Checked = false;
-						if(array_position == files.Count-1)
+						if(array_position >= files.Count-1)
 						{
 							pictureBox1.Image = ImageManipulation.manga_join(files[0],files[files.Count - 1]);
 							array_position = 0;
@@ -671,6 +676,7 @@ namespace pViewer
 					}
 					else
 					{
+						array_position %= files.Count;
 						open(files[array_position]);
 						comic = false;
 						comicModeToolStripMenuItem.Checked = false;

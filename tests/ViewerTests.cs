@@ -240,6 +240,20 @@ namespace pViewer.Tests
                     Ui.Key(f, Keys.End);
                     Assert.Equal("1,8 p1.png] [1/8]", press(mode, 0));
                     Ui.Key(f, mode);
+                    // The spread of the last and first pages stands at page 1 from either side: Left goes back to
+                    // the spread before it, the mode's key leaves it for page 1, the other mode's key pairs them.
+                    Assert.Equal("1,2 p2.png] [2/8]", press(mode, 0));
+                    Assert.Equal("1,8 p1.png] [1/8]", press(Keys.Left, 0));
+                    Assert.Equal("6,7 p7.png] [7/8]", press(Keys.Left, 0));
+                    Assert.EndsWith(" p1.png] [1/8]", press(Keys.Right, 0));
+                    Assert.Equal("6,7 p7.png] [7/8]", press(Keys.Left, 0));
+                    Assert.EndsWith(" p1.png] [1/8]", press(Keys.Right, 0));
+                    Assert.Equal("1,1 p1.png] [10*10] [1/8]", press(mode, 0));
+                    Assert.Equal("1,2 p2.png] [2/8]", press(mode, 0));
+                    Assert.Equal("1,8 p1.png] [1/8]", press(Keys.Left, 0));
+                    Keys other = mode == Keys.M ? Keys.C : Keys.M;
+                    Assert.EndsWith(" p1.png] [1/8]", press(other, 0));
+                    Ui.Key(f, other);
                 }
                 Ui.Pump(100);
                 f.Close();
