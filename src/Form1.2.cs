@@ -196,6 +196,8 @@ namespace pViewer
 			{
 				// The flag is cleared first so the UI thread never takes a half-built nextFile.
 				workerNextComplete = false;
+				// The position this prefetch is for; once the viewer has moved on, its image is stale.
+				int position = array_position;
 				Image file;
 				if(array_position + 1 >= files.Count)
 				{
@@ -221,22 +223,26 @@ namespace pViewer
 						}
 					}
 				}
-				if(nextFile != null)
+				if(position == array_position)
 				{
-					lock(nextFile)
+					if(nextFile != null)
 					{
-						// The clone is stored and the loaded image is disposed right after, so
-						// nextFile does not keep the source file open. Image.FromFile holds the
-						// file until disposal.
+						lock(nextFile)
+						{
+							// The clone is stored and the loaded image is disposed right after, so
+							// nextFile does not keep the source file open. Image.FromFile holds the
+							// file until disposal. The clone it replaces is released.
+							nextFile.Dispose();
+							nextFile = (Bitmap)file.Clone();
+						}
+					}
+					else
+					{
 						nextFile = (Bitmap)file.Clone();
 					}
-				}
-				else
-				{
-					nextFile = (Bitmap)file.Clone();
+					workerNextComplete = true;
 				}
 				file.Dispose();
-				workerNextComplete = true;
 			}
 			catch(Exception ex)
 			{
@@ -691,6 +697,7 @@ namespace pViewer
 			if(!File.Exists(fileOpen))
 			{
 				MessageBox.Show(this, "Please enter a valid filename", "File not found", MessageBoxButtons.OK);
+				ExifForm.Dispose();
 				return;
 			}
 			ExifReader reader = null;
@@ -730,6 +737,10 @@ namespace pViewer
 				// The reader is disposed on the error path too, so the file handle is closed
 				// either way.
 				if(reader != null) reader.Dispose();
+			}
+			finally
+			{
+				ExifForm.Dispose();
 			}
 		}
 		void whiteBackgroudToolStripMenuItem_Click_1(object sender, EventArgs e)

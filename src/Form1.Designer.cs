@@ -23,15 +23,19 @@ namespace pViewer
 			{
 				e.Graphics.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
 				string s = "Loading...";
-				SizeF sizeF = e.Graphics.MeasureString(s, new Font("Tahoma", 24f));
-				PointF pointF = default(PointF);
-				pointF.X = pictureBox1.Width / 2 - sizeF.Width / 2f;
-				pointF.Y = (float)pictureBox1.Height - 100f - sizeF.Height / 2f;
-				e.Graphics.CompositingQuality = CompositingQuality.HighSpeed;
-				e.Graphics.InterpolationMode = InterpolationMode.Low;
-				e.Graphics.SmoothingMode = SmoothingMode.HighSpeed;
-				e.Graphics.PixelOffsetMode = PixelOffsetMode.HighSpeed;
-				e.Graphics.DrawString(s, new Font("Tahoma", 24f), new SolidBrush(Color.FromArgb(180, Color.White)), pointF);
+				using (Font font = new Font("Tahoma", 24f))
+				using (SolidBrush brush = new SolidBrush(Color.FromArgb(180, Color.White)))
+				{
+					SizeF sizeF = e.Graphics.MeasureString(s, font);
+					PointF pointF = default(PointF);
+					pointF.X = pictureBox1.Width / 2 - sizeF.Width / 2f;
+					pointF.Y = (float)pictureBox1.Height - 100f - sizeF.Height / 2f;
+					e.Graphics.CompositingQuality = CompositingQuality.HighSpeed;
+					e.Graphics.InterpolationMode = InterpolationMode.Low;
+					e.Graphics.SmoothingMode = SmoothingMode.HighSpeed;
+					e.Graphics.PixelOffsetMode = PixelOffsetMode.HighSpeed;
+					e.Graphics.DrawString(s, font, brush, pointF);
+				}
 			}
 			if (isCrop)
 			{
@@ -49,7 +53,9 @@ namespace pViewer
 				e.Graphics.SmoothingMode = SmoothingMode.HighSpeed;
 				e.Graphics.PixelOffsetMode = PixelOffsetMode.HighSpeed;
 				int num = pictureBox1.Width * Convert.ToInt16(Form1.ini.IniReadValue("settings", "rectPenSize")) / pictureBox1.Image.Width;
-				e.Graphics.DrawRectangle(new Pen(Color.FromName(Form1.ini.IniReadValue("settings", "penColor")), (float)num), startX, startY, endX, endY);
+				// endX and endY are the drag's width and height, negative when dragged up or left.
+				using (Pen pen = new Pen(Color.FromName(Form1.ini.IniReadValue("settings", "penColor")), (float)num))
+					e.Graphics.DrawRectangle(pen, Math.Min(startX, startX + endX), Math.Min(startY, startY + endY), Math.Abs(endX), Math.Abs(endY));
 				return;
 			}
 			if (redEye)
@@ -58,7 +64,8 @@ namespace pViewer
 				e.Graphics.InterpolationMode = InterpolationMode.Low;
 				e.Graphics.SmoothingMode = SmoothingMode.HighSpeed;
 				e.Graphics.PixelOffsetMode = PixelOffsetMode.HighSpeed;
-				e.Graphics.DrawRectangle(new Pen(Color.Red, 2f), startX, startY, endX, endY);
+				using (Pen pen = new Pen(Color.Red, 2f))
+					e.Graphics.DrawRectangle(pen, startX, startY, endX, endY);
 			}
 		}
 
@@ -180,7 +187,7 @@ namespace pViewer
 				{
 					FileName = "mspaint.exe",
 					Arguments = "\"" + files[array_position] + "\""
-				});
+				})?.Dispose();
 			}
 		}
 

@@ -540,6 +540,7 @@ namespace pViewer
                     if (pictureBox1.Image != null)
                         lock (pictureBox1.Image)
                         {
+                            pictureBox1.Image.Dispose();
                             pictureBox1.Image = thumb;
                             changeLocation();
                         }
@@ -566,15 +567,18 @@ namespace pViewer
             {
                 MethodInvoker openOp = null;
 
-                img = Image.FromFile(fileOpen);
+                // The file and its image stay this call's own: the UI thread may open another
+                // file while this one loads.
+                string file = fileOpen;
+                Image image = Image.FromFile(file);
 
                 if (ini.IniReadValue("settings", "automaticEXIF") == "true")
                 {
                     // The EXIF rotation is applied only to the ".jpg" and ".JPG" extensions;
                     // ".jpeg" and mixed case are shown unrotated.
-                    if (Path.GetExtension(fileOpen) == ".jpg" || Path.GetExtension(fileOpen) == ".JPG")
+                    if (Path.GetExtension(file) == ".jpg" || Path.GetExtension(file) == ".JPG")
                     {
-                        img = ImageManipulation.exifRotation(img, fileOpen);
+                        image = ImageManipulation.exifRotation(image, file);
                     }
                 }
 
@@ -582,9 +586,18 @@ namespace pViewer
                 {
                     openOp = () =>
                     {
+                        // Another file opened meanwhile is the one shown; this image is dropped.
+                        if (file != fileOpen)
+                        {
+                            image.Dispose();
+                            return;
+                        }
+                        img = image;
                         if (pictureBox1.Image != null)
                             lock (pictureBox1.Image)
                             {
+                                // The image replaced is released; nothing shows it any more.
+                                pictureBox1.Image.Dispose();
                                 pictureBox1.Image = img;
                                 pictureBox1ResizeAll();
                                 // The title shows a one-based index, for example array_position 0
@@ -665,18 +678,27 @@ namespace pViewer
 
                 Directory.CreateDirectory(extractFolder);
 
-                foreach (var entry in arch.Entries)
+                // The archive is closed and the bar removed even when an entry fails, so a nested
+                // archive can be deleted below.
+                try
                 {
-                    // Directory entries are skipped because ExtractFullPath recreates the folders
-                    // from each file's key.
-                    if (!entry.IsDirectory && isInsideFolder(extractFolder, entry.Key))
+                    foreach (var entry in arch.Entries)
                     {
-                        entry.WriteToDirectory(extractFolder,
-                            new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
+                        // Directory entries are skipped because ExtractFullPath recreates the folders
+                        // from each file's key.
+                        if (!entry.IsDirectory && isInsideFolder(extractFolder, entry.Key))
+                        {
+                            entry.WriteToDirectory(extractFolder,
+                                new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
+                        }
+                        progress.progressBar1.PerformStep();
                     }
-                    progress.progressBar1.PerformStep();
                 }
-                progress.Dispose();
+                finally
+                {
+                    progress.Dispose();
+                    arch.Dispose();
+                }
 
                 // Only a nested archive (one found inside the extracted folder) is deleted after
                 // extraction; the top-level archive the user opened is left on disk.

@@ -115,6 +115,7 @@ namespace pViewer.Tests
         {
             string dir = Ui.Folder(30, 20, 10);
             string p1 = Path.Combine(dir, "p1.png"), p2 = Path.Combine(dir, "p2.png"), p3 = Path.Combine(dir, "p3.png");
+            string photos = Ui.Folder(30), big = Exif.Thumbnailed(Path.Combine(photos, "big.jpg"), 300, 200);
             Ui.Run(() =>
             {
                 var f = Ui.Viewer(p2);
@@ -126,14 +127,27 @@ namespace pViewer.Tests
                 Assert.Equal(30, Ui.Shown(f).Width);
                 Ui.Key(f, Keys.Q);
                 Assert.Equal(Title(p3, 10, 10, 3, 3), f.Text);
+                Image left = Ui.Shown(f);
                 Ui.Key(f, Keys.Home);
                 Assert.Equal(Title(p1, 30, 10, 1, 3), f.Text);
+                Assert.Throws<ArgumentException>(() => left.Width);
                 Ui.Key(f, Keys.End);
                 Assert.Equal(Title(p3, 10, 10, 3, 3), f.Text);
 
                 Ui.Picture(p3, 12, 10, Color.Red);
                 Ui.Key(f, Keys.F5);
                 Assert.Equal(Title(p3, 12, 10, 3, 3), f.Text);
+                f.Close();
+
+                // A large photo shows its thumbnail and loads in the background; moving on to the
+                // prefetched image before the load is shown keeps that image.
+                f = Ui.Viewer();
+                Drop(f, big);
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => Ui.Get<bool>(f, "workerNextComplete"), 5000));
+                Ui.Key(f, Keys.Right);
+                Ui.Pump(1000);
+                Assert.Equal(Title(Path.Combine(photos, "p1.png"), 30, 10, 2, 2), f.Text);
+                Assert.Equal(30, Ui.Shown(f).Width);
                 f.Close();
             });
         }
