@@ -363,6 +363,7 @@ namespace pViewer
                     if (Directory.Exists(save))
                     {
                         MessageBox.Show("\"Resized\" folder already exists, delete it before continuing");
+                        form.Dispose();
                         return;
                     }
                     else
@@ -420,7 +421,8 @@ namespace pViewer
                             prog.Dispose();
                         }
                         // Manual size asks for an explicit width and height. Cancelling that
-                        // second dialog ends the job before any file is processed.
+                        // second dialog ends the job before any file is processed and removes the
+                        // still empty folder.
                         if (form.radioListBox1.SelectedIndex == 3)
                         {
                             int x = 0;
@@ -436,6 +438,10 @@ namespace pViewer
                             }
                             else
                             {
+                                Directory.Delete(save);
+                                res.Dispose();
+                                prog.Dispose();
+                                form.Dispose();
                                 return;
                             }
                             prog.Show();
@@ -478,6 +484,7 @@ namespace pViewer
                     if (Directory.Exists(save))
                     {
                         MessageBox.Show("\"Rotated\" folder already exists, delete it before continuing");
+                        form.Dispose();
                         return;
                     }
                     else
@@ -571,6 +578,7 @@ namespace pViewer
                     if (Directory.Exists(save))
                     {
                         MessageBox.Show("\"Converted\" folder already exists, delete it before continuing");
+                        form.Dispose();
                         return;
                     }
                     else
@@ -610,7 +618,8 @@ namespace pViewer
                                 myEncoderParameter = new System.Drawing.Imaging.EncoderParameter(myEncoder, Quality);
                                 myEncoderParameters.Param[0] = myEncoderParameter;
 
-                                Image.FromFile(img).Save(get_file, myImageCodecInfo, myEncoderParameters);
+                                using (Image image = Image.FromFile(img))
+                                    image.Save(get_file, myImageCodecInfo, myEncoderParameters);
 
                                 garbageCollector();
                                 prog.progressBar1.PerformStep();
@@ -623,7 +632,8 @@ namespace pViewer
                             foreach (string img in files)
                             {
                                 string get_file = save + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".png";
-                                Image.FromFile(img).Save(get_file, ImageFormat.Png);
+                                using (Image image = Image.FromFile(img))
+                                    image.Save(get_file, ImageFormat.Png);
                                 garbageCollector();
                                 prog.progressBar1.PerformStep();
                             }
@@ -635,7 +645,8 @@ namespace pViewer
                             foreach (string img in files)
                             {
                                 string get_file = save + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".gif";
-                                Image.FromFile(img).Save(get_file, ImageFormat.Gif);
+                                using (Image image = Image.FromFile(img))
+                                    image.Save(get_file, ImageFormat.Gif);
                                 garbageCollector();
                                 prog.progressBar1.PerformStep();
                             }
@@ -647,7 +658,8 @@ namespace pViewer
                             foreach (string img in files)
                             {
                                 string get_file = save + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(img.Split(Path.DirectorySeparatorChar).Last<string>()) + ".bmp";
-                                Image.FromFile(img).Save(get_file, ImageFormat.Bmp);
+                                using (Image image = Image.FromFile(img))
+                                    image.Save(get_file, ImageFormat.Bmp);
                                 garbageCollector();
                                 prog.progressBar1.PerformStep();
                             }

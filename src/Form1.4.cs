@@ -45,22 +45,29 @@ namespace pViewer
                     // PerformStep per file then fills it exactly.
                     p.progressBar1.Maximum = files.Count * 10;
                     p.Show();
-                    foreach (var file in files)
+                    // The bar is closed even when a file fails to load or save.
+                    try
                     {
-                        // Only the file name is kept, so two source files with the same name would
-                        // write to the same target.
-                        string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
-                        Image image = (Bitmap)Image.FromFile(file);
-                        Image invertedImage = ImageManipulation.invert((Bitmap)image);
-                        saveImageToDiskBatch(imageFile, invertedImage);
-                        invertedImage.Dispose();
-                        // Each decoded full-size bitmap holds a large amount of unmanaged memory,
-                        // so it is collected after every file to keep peak memory bounded on large
-                        // folders.
-                        garbageCollector();
-                        p.progressBar1.PerformStep();
+                        foreach (var file in files)
+                        {
+                            // Only the file name is kept, so two source files with the same name would
+                            // write to the same target.
+                            string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
+                            Image image = (Bitmap)Image.FromFile(file);
+                            Image invertedImage = ImageManipulation.invert((Bitmap)image);
+                            saveImageToDiskBatch(imageFile, invertedImage);
+                            invertedImage.Dispose();
+                            // Each decoded full-size bitmap holds a large amount of unmanaged memory,
+                            // so it is collected after every file to keep peak memory bounded on large
+                            // folders.
+                            garbageCollector();
+                            p.progressBar1.PerformStep();
+                        }
                     }
-                    p.Dispose();
+                    finally
+                    {
+                        p.Dispose();
+                    }
                 }
                 else
                 {
@@ -80,17 +87,24 @@ namespace pViewer
                     var p = new Progressbar();
                     p.progressBar1.Maximum = files.Count * 10;
                     p.Show();
-                    foreach (var file in files)
+                    // The bar is closed even when a file fails to load or save.
+                    try
                     {
-                        string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
-                        Image image = (Bitmap)Image.FromFile(file);
-                        Image borderedImage = ImageManipulation.blackBorder((Bitmap)image);
-                        saveImageToDiskBatch(imageFile, borderedImage);
-                        borderedImage.Dispose();
-                        garbageCollector();
-                        p.progressBar1.PerformStep();
+                        foreach (var file in files)
+                        {
+                            string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
+                            Image image = (Bitmap)Image.FromFile(file);
+                            Image borderedImage = ImageManipulation.blackBorder((Bitmap)image);
+                            saveImageToDiskBatch(imageFile, borderedImage);
+                            borderedImage.Dispose();
+                            garbageCollector();
+                            p.progressBar1.PerformStep();
+                        }
                     }
-                    p.Dispose();
+                    finally
+                    {
+                        p.Dispose();
+                    }
                 }
                 else
                 {
@@ -110,17 +124,24 @@ namespace pViewer
                     var p = new Progressbar();
                     p.progressBar1.Maximum = files.Count * 10;
                     p.Show();
-                    foreach (var file in files)
+                    // The bar is closed even when a file fails to load or save.
+                    try
                     {
-                        string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
-                        Image image = (Bitmap)Image.FromFile(file);
-                        Image borderedImage = ImageManipulation.whiteBorder((Bitmap)image);
-                        saveImageToDiskBatch(imageFile, borderedImage);
-                        borderedImage.Dispose();
-                        garbageCollector();
-                        p.progressBar1.PerformStep();
+                        foreach (var file in files)
+                        {
+                            string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
+                            Image image = (Bitmap)Image.FromFile(file);
+                            Image borderedImage = ImageManipulation.whiteBorder((Bitmap)image);
+                            saveImageToDiskBatch(imageFile, borderedImage);
+                            borderedImage.Dispose();
+                            garbageCollector();
+                            p.progressBar1.PerformStep();
+                        }
                     }
-                    p.Dispose();
+                    finally
+                    {
+                        p.Dispose();
+                    }
                 }
                 else
                 {
@@ -350,11 +371,10 @@ namespace pViewer
                                         // The fill colour comes from the "penColor" setting by
                                         // colour name. Color.FromName returns a colour with zero
                                         // ARGB for an unknown name.
-                                        var MyBrush = new SolidBrush(System.Drawing.Color.FromName(Form1.ini.IniReadValue("settings", "penColor")));
                                         // The rectangle spans from the start point to the end
-                                        // point and assumes the end lies below and right of the
-                                        // start; otherwise the width or height is negative.
-                                        g.FillRectangle(MyBrush, this.startOnImageX, this.startOnImageY, (this.endOnImageX - this.startOnImageX), (this.endOnImageY - this.startOnImageY));
+                                        // point, in whichever direction it was dragged.
+                                        using (var MyBrush = new SolidBrush(System.Drawing.Color.FromName(Form1.ini.IniReadValue("settings", "penColor"))))
+                                            g.FillRectangle(MyBrush, Math.Min(this.startOnImageX, this.endOnImageX), Math.Min(this.startOnImageY, this.endOnImageY), Math.Abs(this.endOnImageX - this.startOnImageX), Math.Abs(this.endOnImageY - this.startOnImageY));
                                         // A clone is assigned because paste_in is disposed when
                                         // the using block ends.
                                         pictureBox1.Image = (Bitmap)paste_in.Clone();
@@ -556,12 +576,18 @@ namespace pViewer
                 try
                 {
                     Monitor.Enter(_locking = pictureBox1.Image, ref lockTaken);
-                    // Portrait images are always sized to the panel height. Landscape images use
-                    // system_ar to decide whether width or height is the limit.
+                    // Portrait images are sized to the panel height, or to its width when that is
+                    // narrower. Landscape images use system_ar to decide whether width or height is
+                    // the limit.
                     if (pictureBox1.Image.Width <= pictureBox1.Image.Height)
                     {
                         pictureBox1.Height = panel1.Height;
                         pictureBox1.Width = (int)(pictureBox1.Height * ar);
+                        if (pictureBox1.Width > panel1.Width)
+                        {
+                            pictureBox1.Width = panel1.Width;
+                            pictureBox1.Height = (int)(pictureBox1.Width / ar);
+                        }
                     }
                     else
                     {

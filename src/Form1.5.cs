@@ -60,8 +60,9 @@ namespace pViewer
                 // The font size is scaled from image pixels to on-screen pixels so the preview box
                 // matches how the text will look once drawn. For example, with a textSize of 40, a
                 // 600 px wide box and a 1200 px wide image, the size is 600 * 40 / 1200 = 20.
-                // Integer division truncates, and a result of 0 makes the Font constructor throw.
-                int size = (pictureBox1.Width * Convert.ToInt16(ini.IniReadValue("settings", "textSize")) / pictureBox1.Image.Width);
+                // The division is in floating point, so a box much narrower than the image still
+                // gives a size above 0, which the Font constructor needs.
+                float size = (pictureBox1.Width * Convert.ToInt16(ini.IniReadValue("settings", "textSize")) / (float)pictureBox1.Image.Width);
                 Font f = new Font(ini.IniReadValue("settings", "textFont"), size);
 
                 text.Font = f;
@@ -125,8 +126,9 @@ namespace pViewer
                     g.TextRenderingHint = TextRenderingHint.AntiAlias;
                     g.CompositingQuality = CompositingQuality.HighQuality;
 
-                    SolidBrush myBrush = new SolidBrush(text.ForeColor);
-                    g.DrawString(text.Text, new Font(text.Font.Name, finalFontSize), myBrush, new PointF(fontX, fontY)); //write text on image
+                    using (SolidBrush myBrush = new SolidBrush(text.ForeColor))
+                    using (Font font = new Font(text.Font.Name, finalFontSize))
+                        g.DrawString(text.Text, font, myBrush, new PointF(fontX, fontY)); //write text on image
                     
                     // A second copy is assigned, so bm can be disposed straight after without
                     // leaving the picture box pointing at a disposed bitmap.
@@ -157,8 +159,9 @@ namespace pViewer
                         g.TextRenderingHint = TextRenderingHint.AntiAlias;
                         g.CompositingQuality = CompositingQuality.HighQuality;
 
-                        SolidBrush myBrush = new SolidBrush(text.ForeColor);
-                        g.DrawString(text.Text, new Font(text.Font.Name, finalFontSize), myBrush, new PointF(fontX, fontY)); //write text on image
+                        using (SolidBrush myBrush = new SolidBrush(text.ForeColor))
+                        using (Font font = new Font(text.Font.Name, finalFontSize))
+                            g.DrawString(text.Text, font, myBrush, new PointF(fontX, fontY)); //write text on image
                         
                         pictureBox1.Image = new Bitmap(bm);
                         bm.Dispose();
@@ -327,6 +330,8 @@ namespace pViewer
                     cropX = pictureBox1.MousePositionOnImage.X;
                     cropY = pictureBox1.MousePositionOnImage.Y;
 
+                    if (cropPen != null)
+                        cropPen.Dispose();
                     cropPen = new Pen(Color.FromName(ini.IniReadValue("settings", "cropColor")), 2f);
                     cropPen.DashStyle = DashStyle.Dash;
 
@@ -410,8 +415,9 @@ namespace pViewer
                             {
                                 // The rectangle is drawn in image coordinates from the MouseDown
                                 // and MouseUp points, so it lands where it was dragged at any
-                                // zoom. Dragging up or left gives a negative width or height.
-                                g.DrawRectangle(new Pen(Color.FromName(ini.IniReadValue("settings", "penColor")), Convert.ToInt32(ini.IniReadValue("settings", "rectPenSize"))), startOnImageX, startOnImageY, (endOnImageX - startOnImageX), (endOnImageY - startOnImageY));
+                                // zoom. Dragging up or left starts it at the MouseUp point.
+                                using (Pen pen = new Pen(Color.FromName(ini.IniReadValue("settings", "penColor")), Convert.ToInt32(ini.IniReadValue("settings", "rectPenSize"))))
+                                    g.DrawRectangle(pen, Math.Min(startOnImageX, endOnImageX), Math.Min(startOnImageY, endOnImageY), Math.Abs(endOnImageX - startOnImageX), Math.Abs(endOnImageY - startOnImageY));
                                 // A clone is assigned because bm is disposed when the using block
                                 // ends.
                                 pictureBox1.Image = (Bitmap)bm.Clone();
@@ -448,15 +454,14 @@ namespace pViewer
                 this.Cursor = Cursors.Default;
 
                 //Return if no coords to crop
-                if (cropWidth < 1)
+                if (cropWidth < 1 || cropHeight < 1)
                     return;
 
                 Rectangle rect = new Rectangle(cropX, cropY, cropWidth, cropHeight);
 
                 Bitmap originalImage = new Bitmap(pictureBox1.Image);
 
-                // The width is already at least 1 here. A height of 0 or less still reaches new
-                // Bitmap and throws.
+                // The width and height are already at least 1 here.
                 if (cropWidth > 1 || cropHeight > 1)
                 {
                     // Create bitmap to hold the part of the original image
@@ -770,14 +775,14 @@ namespace pViewer
                 {
                     bitmap.Save(path, ImageFormat.Tiff);
                 }
-
-                pictureBox1.Image = (Bitmap)bitmap.Clone();
-                bitmap.Dispose();
             }
             catch (Exception x)
             {
                 MessageBox.Show(x.ToString());
             }
+            // The copy is put back whether or not the save worked.
+            pictureBox1.Image = (Bitmap)bitmap.Clone();
+            bitmap.Dispose();
         }
 
         private void saveImageToDiskBatch(string path, Image image)
@@ -930,7 +935,9 @@ namespace pViewer
 
         private void lastImage()
         {
-            // This throws when files is empty, for example after a pasted screenshot.
+            // An empty list, for example after a pasted screenshot, has no last image.
+            if (files.Count == 0)
+                return;
             array_position = files.Count - 1;
             open(files[array_position]);
         }
@@ -938,6 +945,8 @@ namespace pViewer
 
         private void firstImage()
         {
+            if (files.Count == 0)
+                return;
             array_position = 0;
             open(files[array_position]);
         }

@@ -47,7 +47,14 @@ namespace pViewer.Tests
                 Ui.Key(f, Keys.Tab);
                 Assert.Equal(Color.Red.ToArgb(), Pixel(f, 90, 45).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), Pixel(f, 150, 45).ToArgb());
+                Drag(f, "alt", 190, 90, 150, 75);
+                Assert.Equal(Color.Red.ToArgb(), Pixel(f, 150, 82).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), Pixel(f, 170, 82).ToArgb());
+                Ui.Key(f, Keys.Tab);
+                Assert.Equal(Color.Red.ToArgb(), Pixel(f, 170, 82).ToArgb());
 
+                Drag(f, "ctrl", 20, 60, 120, 10);
+                Assert.Equal(new Size(200, 100), Ui.Shown(f).Size);
                 Drag(f, "ctrl", 20, 10, 120, 60);
                 Assert.Equal(new Size(100, 50), Ui.Shown(f).Size);
                 Assert.Equal(Color.White.ToArgb(), Pixel(f, 10, 5).ToArgb());
@@ -87,6 +94,7 @@ namespace pViewer.Tests
         {
             string dir = Ui.Folder(1);
             Ui.Picture(Path.Combine(dir, "p1.png"), 200, 100, Color.White);
+            Ui.Picture(Path.Combine(dir, "p2.png"), 8000, 1000, Color.White);
             Ui.Run(() =>
             {
                 Form1.Startup();
@@ -112,6 +120,10 @@ namespace pViewer.Tests
                 Assert.True(blue);
                 Assert.Equal(Color.White.ToArgb(), shown.GetPixel(5, 5).ToArgb());
 
+                // On an image much wider than the window the box's font is below one point.
+                Form1.ini.IniWriteValue("settings", "textSize", "10");
+                Ui.Key(f, Keys.Right);
+                Ui.MouseOnImage(f, 4000, 500);
                 ShiftClick();
                 Assert.Single(box.Controls);
                 Ui.Key(f, Keys.Escape);
@@ -210,6 +222,14 @@ namespace pViewer.Tests
                 Ui.OnFile(tif);
                 Ui.Key(f, Keys.Control | Keys.O);
                 Assert.EndsWith("[" + tif + "] [10*30] [3/5]", f.Text);
+
+                // A save that fails keeps the image on screen.
+                File.Delete(tif);
+                Directory.CreateDirectory(tif);
+                Ui.OnMessage(DialogResult.Yes);
+                Ui.OnMessage(DialogResult.OK);
+                Ui.Key(f, Keys.Control | Keys.S);
+                Assert.Equal(new Size(10, 30), Ui.Shown(f).Size);
                 f.Close();
             });
         }
@@ -227,6 +247,9 @@ namespace pViewer.Tests
                 Ui.Key(f, Keys.Control | Keys.V);
                 Assert.Equal("pViewer " + Form1.VER + " [Screenshot] [7*5]", f.Text);
                 Assert.Empty(Ui.Get<System.Collections.Generic.List<string>>(f, "files"));
+                Ui.Key(f, Keys.End);
+                Ui.Key(f, Keys.Home);
+                Assert.Equal("pViewer " + Form1.VER + " [Screenshot] [7*5]", f.Text);
                 f.Close();
             });
         }
@@ -301,6 +324,8 @@ namespace pViewer.Tests
                 Batch(f, "resizeToolStripMenuItem1", 0, () => Ui.OnMessage(DialogResult.OK));
                 Assert.Equal("\"Resized\" folder already exists, delete it before continuing", Ui.Messages.Last());
                 Directory.Delete(Path.Combine(dir, "Resized"), true);
+                Batch(f, "resizeToolStripMenuItem1", 3, () => Ui.On<Resize>(d => d.Close()));
+                Assert.False(Directory.Exists(Path.Combine(dir, "Resized")));
                 Batch(f, "resizeToolStripMenuItem1", 3, () => Ui.On<Resize>(d => { d.textBox1.Text = "8"; d.textBox2.Text = "8"; Ui.Ok(d); }));
                 Assert.Equal(new Size(8, 2), Output(dir, "Resized", "p1.png").Size);
 
