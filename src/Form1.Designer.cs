@@ -29,7 +29,7 @@ namespace pViewer
 					SizeF sizeF = e.Graphics.MeasureString(s, font);
 					PointF pointF = default(PointF);
 					pointF.X = pictureBox1.Width / 2 - sizeF.Width / 2f;
-					pointF.Y = (float)pictureBox1.Height - 100f - sizeF.Height / 2f;
+					pointF.Y = pictureBox1.Height - 100f - sizeF.Height / 2f;
 					e.Graphics.CompositingQuality = CompositingQuality.HighSpeed;
 					e.Graphics.InterpolationMode = InterpolationMode.Low;
 					e.Graphics.SmoothingMode = SmoothingMode.HighSpeed;
@@ -52,9 +52,9 @@ namespace pViewer
 				e.Graphics.InterpolationMode = InterpolationMode.Low;
 				e.Graphics.SmoothingMode = SmoothingMode.HighSpeed;
 				e.Graphics.PixelOffsetMode = PixelOffsetMode.HighSpeed;
-				int num = pictureBox1.Width * Convert.ToInt16(Form1.ini.IniReadValue("settings", "rectPenSize")) / pictureBox1.Image.Width;
+				int penWidth = pictureBox1.Width * Convert.ToInt16(Form1.ini.IniReadValue("settings", "rectPenSize")) / pictureBox1.Image.Width;
 				// endX and endY are the drag's width and height, negative when dragged up or left.
-				using (Pen pen = new Pen(Color.FromName(Form1.ini.IniReadValue("settings", "penColor")), (float)num))
+				using (Pen pen = new Pen(Color.FromName(Form1.ini.IniReadValue("settings", "penColor")), penWidth))
 					e.Graphics.DrawRectangle(pen, Math.Min(startX, startX + endX), Math.Min(startY, startY + endY), Math.Abs(endX), Math.Abs(endY));
 				return;
 			}
@@ -71,23 +71,19 @@ namespace pViewer
 
 		private void imageDispose()
 		{
-			bool image = pictureBox1.Image != null;
-			if (image)
+			if (pictureBox1.Image != null)
 			{
 				pictureBox1.Image.Dispose();
 			}
-			bool flag = img != null;
-			if (flag)
+			if (img != null)
 			{
 				img.Dispose();
 			}
-			bool flag2 = thumb != null;
-			if (flag2)
+			if (thumb != null)
 			{
 				thumb.Dispose();
 			}
-			bool flag3 = nextFile != null;
-			if (flag3)
+			if (nextFile != null)
 			{
 				nextFile.Dispose();
 			}
@@ -107,12 +103,10 @@ namespace pViewer
 
 		private void RedEyetoolStripMenuItem1_Click(object sender, EventArgs e)
 		{
-			bool flag = !redEye;
-			if (flag)
+			if (!redEye)
 			{
 				redEye = true;
-				bool flag2 = !Text.Contains(" [Red Eye Correction Mode]");
-				if (flag2)
+				if (!Text.Contains(" [Red Eye Correction Mode]"))
 				{
 					Text += " [Red Eye Correction Mode]";
 				}
@@ -120,8 +114,7 @@ namespace pViewer
 			else
 			{
 				redEye = false;
-				bool flag3 = Text.Contains(" [Red Eye Correction Mode]");
-				if (flag3)
+				if (Text.Contains(" [Red Eye Correction Mode]"))
 				{
 					Text = Text.Replace(" [Red Eye Correction Mode]", "");
 				}
@@ -130,58 +123,51 @@ namespace pViewer
 
 		private Point TranslateZoomMousePosition(Point coordinates)
 		{
-			bool flag = pictureBox1.Image == null;
 			Point result;
-			if (flag)
+			if (pictureBox1.Image == null)
+			{
+				result = coordinates;
+			}
+			else if (pictureBox1.Width == 0 || pictureBox1.Height == 0 || pictureBox1.Image.Width == 0 || pictureBox1.Image.Height == 0)
 			{
 				result = coordinates;
 			}
 			else
 			{
-				bool flag2 = pictureBox1.Width == 0 || pictureBox1.Height == 0 || pictureBox1.Image.Width == 0 || pictureBox1.Image.Height == 0;
-				if (flag2)
+				float imageRatio = (float)pictureBox1.Image.Width / pictureBox1.Image.Height;
+				float boxRatio = (float)pictureBox1.Width / pictureBox1.Height;
+				float x = coordinates.X;
+				float y = coordinates.Y;
+				if (imageRatio > boxRatio)
 				{
-					result = coordinates;
+					float toImage = (float)pictureBox1.Image.Width / pictureBox1.Width;
+					x *= toImage;
+					float toBox = (float)pictureBox1.Width / pictureBox1.Image.Width;
+					float shownHeight = toBox * pictureBox1.Image.Height;
+					float margin = pictureBox1.Height - shownHeight;
+					margin /= 2f;
+					y -= margin;
+					y /= toBox;
 				}
 				else
 				{
-					float num = (float)pictureBox1.Image.Width / (float)pictureBox1.Image.Height;
-					float num2 = (float)pictureBox1.Width / (float)pictureBox1.Height;
-					float num3 = (float)coordinates.X;
-					float num4 = (float)coordinates.Y;
-					bool flag3 = num > num2;
-					if (flag3)
-					{
-						float num5 = (float)pictureBox1.Image.Width / (float)pictureBox1.Width;
-						num3 *= num5;
-						float num6 = (float)pictureBox1.Width / (float)pictureBox1.Image.Width;
-						float num7 = num6 * (float)pictureBox1.Image.Height;
-						float num8 = (float)pictureBox1.Height - num7;
-						num8 /= 2f;
-						num4 -= num8;
-						num4 /= num6;
-					}
-					else
-					{
-						float num9 = (float)pictureBox1.Image.Height / (float)pictureBox1.Height;
-						num4 *= num9;
-						float num10 = (float)pictureBox1.Height / (float)pictureBox1.Image.Height;
-						float num11 = num10 * (float)pictureBox1.Image.Width;
-						float num12 = (float)pictureBox1.Width - num11;
-						num12 /= 2f;
-						num3 -= num12;
-						num3 /= num10;
-					}
-					result = new Point((int)num3, (int)num4);
+					float toImage = (float)pictureBox1.Image.Height / pictureBox1.Height;
+					y *= toImage;
+					float toBox = (float)pictureBox1.Height / pictureBox1.Image.Height;
+					float shownWidth = toBox * pictureBox1.Image.Width;
+					float margin = pictureBox1.Width - shownWidth;
+					margin /= 2f;
+					x -= margin;
+					x /= toBox;
 				}
+				result = new Point((int)x, (int)y);
 			}
 			return result;
 		}
 
 		private void paintToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			bool flag = pictureBox1.Image != null;
-			if (flag)
+			if (pictureBox1.Image != null)
 			{
 				Process.Start(new ProcessStartInfo
 				{
@@ -874,8 +860,7 @@ namespace pViewer
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && components != null;
-			if (flag)
+			if (disposing && components != null)
 			{
 				components.Dispose();
 			}
