@@ -438,15 +438,8 @@ namespace pViewer
             {
                 if (pictureBox1.Image != null)
                 {
-                    var lockTaken = false;
-                    Image _locking = null;
-                    try
+                    lock (pictureBox1.Image)
                     {
-                        // The lock is taken on the Image object that is current when entering, and
-                        // that same reference is kept in _locking so Exit releases it even if
-                        // pictureBox1.Image is replaced inside the block. If Enter throws,
-                        // lockTaken stays false and the finally block skips Exit.
-                        Monitor.Enter(_locking = pictureBox1.Image, ref lockTaken);
                         // The branches are tested in order. An image that is wide and tall enough
                         // to fill the panel is fitted along the side that limits it; ar >
                         // system_ar means the image is wider than the reference ratio, so width is
@@ -480,10 +473,6 @@ namespace pViewer
                             pictureBox1.Width = pictureBox1.Image.Width;
                         }
                     }
-                    finally
-                    {
-                        if (lockTaken) Monitor.Exit(_locking);
-                    }
                 }
             }
             catch (Exception ex)
@@ -494,16 +483,9 @@ namespace pViewer
 
         private void pictureBox1_adaptToImage()
         {
-            bool lockTaken = false;
-            Image _locking = null;
-            try
+            lock (pictureBox1.Image)
             {
-                Monitor.Enter(_locking = pictureBox1.Image, ref lockTaken);
                 pictureBox1.Size = new Size(pictureBox1.Image.Width, pictureBox1.Image.Height);
-            }
-            finally
-            {
-                if (lockTaken) Monitor.Exit(_locking);
             }
         }
 
@@ -511,11 +493,8 @@ namespace pViewer
         {
             if (pictureBox1.Image != null)
             {
-                var lockTaken = false;
-                Image _locking = null;
-                try
+                lock (pictureBox1.Image)
                 {
-                    Monitor.Enter(_locking = pictureBox1.Image, ref lockTaken);
                     // Landscape or square images are sized to the panel width, portrait images to
                     // the panel height, and the other side is taken from ar. Depending on the
                     // panel shape, the scaled side may overflow the panel.
@@ -530,10 +509,6 @@ namespace pViewer
                         pictureBox1.Width = (int)(pictureBox1.Height * ar);
                     }
                 }
-                finally
-                {
-                    if (lockTaken) Monitor.Exit(_locking);
-                }
             }
         }
 
@@ -541,11 +516,8 @@ namespace pViewer
         {
             if (pictureBox1.Image != null)
             {
-                var lockTaken = false;
-                Image _locking = null;
-                try
+                lock (pictureBox1.Image)
                 {
-                    Monitor.Enter(_locking = pictureBox1.Image, ref lockTaken);
                     // This is the inverse of Touch_Inside: portrait images fill the width and
                     // landscape images fill the height, so the image covers the panel and may be
                     // cropped past its edges.
@@ -560,10 +532,6 @@ namespace pViewer
                         pictureBox1.Width = (int)(pictureBox1.Height * ar);
                     }
                 }
-                finally
-                {
-                    if (lockTaken) Monitor.Exit(_locking);
-                }
             }
         }
 
@@ -571,11 +539,8 @@ namespace pViewer
         {
             if (pictureBox1.Image != null)
             {
-                var lockTaken = false;
-                Image _locking = null;
-                try
+                lock (pictureBox1.Image)
                 {
-                    Monitor.Enter(_locking = pictureBox1.Image, ref lockTaken);
                     // Portrait images are sized to the panel height, or to its width when that is
                     // narrower. Landscape images use system_ar to decide whether width or height is
                     // the limit.
@@ -602,10 +567,6 @@ namespace pViewer
                             pictureBox1.Width = (int)(pictureBox1.Height * ar);
                         }
                     }
-                }
-                finally
-                {
-                    if (lockTaken) Monitor.Exit(_locking);
                 }
             }
         }
