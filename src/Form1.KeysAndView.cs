@@ -226,15 +226,10 @@ namespace pViewer
                         case Keys.Down:
                             rotate90ToolStripMenuItem1_Click(this, EventArgs.Empty);
                             break;
-                        // Keys is a flags enum, so this label is the numeric sum of the named
-                        // members; changing one member changes which key code it matches.
-                        case Keys.Back | Keys.Space | Keys.Alt:
+                        case Keys.Down | Keys.Alt:
                             flipVerticalToolStripMenuItem_Click(this, EventArgs.Empty);
                             break;
-                        // Keys is a flags enum, so this label is the bit sum of the named members
-                        // rather than a chord the user presses with mouse buttons; any other label
-                        // with the same numeric value would fail to compile as a duplicate case.
-                        case Keys.RButton | Keys.MButton | Keys.Space | Keys.Alt:
+                        case Keys.Up | Keys.Alt:
                             flipHorizontalToolStripMenuItem_Click(this, EventArgs.Empty);
                             break;
                         case Keys.Oemplus:
@@ -351,14 +346,10 @@ namespace pViewer
                         case Keys.R:
                             RedEyetoolStripMenuItem1_Click(this, null);
                             break;
-                        // This label is a bit combination of Keys members, compared numerically
-                        // against keyData; it is not a mouse chord.
-                        case Keys.LButton | Keys.RButton | Keys.MButton | Keys.Space | Keys.Alt:
+                        case Keys.Right | Keys.Alt:
                             nextToolStripMenuItem1_Click(this, EventArgs.Empty);
                             break;
-                        // Numeric bit combination of Keys members; it must differ from every other
-                        // label in this switch or the switch will not compile.
-                        case Keys.LButton | Keys.MButton | Keys.Space | Keys.Alt:
+                        case Keys.Left | Keys.Alt:
                             previousToolStripMenuItem1_Click(this, EventArgs.Empty);
                             break;
                         case Keys.Tab:
@@ -389,9 +380,9 @@ namespace pViewer
                         case Keys.V | Keys.Control:
                             this.pasteScreenshot();
                             break;
-                        // Numeric bit combination of Keys members; pressing it toggles only
-                        // between Normal and Maximized, so a Minimized window is left unchanged.
-                        case Keys.LButton | Keys.MButton | Keys.Back | Keys.Alt:
+                        // Toggles only between Normal and Maximized, so a Minimized window is left
+                        // unchanged.
+                        case Keys.Enter | Keys.Alt:
                             if (this.WindowState == FormWindowState.Normal)
                             {
                                 this.WindowState = FormWindowState.Maximized;
