@@ -190,8 +190,8 @@ namespace pViewer
 			this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
 			this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.saveToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.RenametoolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
 			this.nextToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -205,21 +205,21 @@ namespace pViewer
 			this.restoreToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.mangaModeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.comicModeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.whiteBackgroudToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.whiteBackgroundToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.slideshowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.secondsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.secondsToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-			this.secondsToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-			this.manualToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-			this.rotate90ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.rotate90ToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+			this.threeSecondsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.fiveSecondsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.tenSecondsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.manualSlideshowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.rotateRightToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.rotateLeftToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.flipHorizontalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.flipVerticalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.resizeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
-			this.manualToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.resize25ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.resize50ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.resize75ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.manualResizeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.effectsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.invertToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.grayscaleToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -235,7 +235,7 @@ namespace pViewer
 			this.rotateFlipToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.convertToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.renameToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.grayScakeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.grayscaleToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.invertToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.addBlackBorderToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.addWhiteBorderToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
@@ -243,7 +243,7 @@ namespace pViewer
 			this.setAsWallpaperToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.openDirectoryInExplorerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.paintToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.readeEXIFDataToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.readEXIFDataToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.infoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.SendStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.dropboxPublicToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -270,8 +270,8 @@ namespace pViewer
 			// 
 			this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.openToolStripMenuItem,
-			this.saveToolStripMenuItem1,
 			this.saveToolStripMenuItem,
+			this.saveAsToolStripMenuItem,
 			this.RenametoolStripMenuItem1,
 			this.toolStripSeparator1,
 			this.nextToolStripMenuItem,
@@ -279,8 +279,8 @@ namespace pViewer
 			this.toolStripSeparator2,
 			this.viewToolStripMenuItem,
 			this.slideshowToolStripMenuItem,
-			this.rotate90ToolStripMenuItem,
-			this.rotate90ToolStripMenuItem1,
+			this.rotateRightToolStripMenuItem,
+			this.rotateLeftToolStripMenuItem,
 			this.flipHorizontalToolStripMenuItem,
 			this.flipVerticalToolStripMenuItem,
 			this.resizeToolStripMenuItem,
@@ -290,7 +290,7 @@ namespace pViewer
 			this.setAsWallpaperToolStripMenuItem,
 			this.openDirectoryInExplorerToolStripMenuItem,
 			this.paintToolStripMenuItem,
-			this.readeEXIFDataToolStripMenuItem,
+			this.readEXIFDataToolStripMenuItem,
 			this.infoToolStripMenuItem,
 			this.SendStripMenuItem1,
 			this.deleteFileFromDriveToolStripMenuItem,
@@ -311,21 +311,21 @@ namespace pViewer
 			this.openToolStripMenuItem.Text = "Open...";
 			this.openToolStripMenuItem.Click += new System.EventHandler(this.openToolStripMenuItem_Click);
 			// 
-			// saveToolStripMenuItem1
-			// 
-			this.saveToolStripMenuItem1.Name = "saveToolStripMenuItem1";
-			this.saveToolStripMenuItem1.ShortcutKeyDisplayString = "Ctrl+S";
-			this.saveToolStripMenuItem1.Size = new System.Drawing.Size(265, 22);
-			this.saveToolStripMenuItem1.Text = "Save";
-			this.saveToolStripMenuItem1.Click += new System.EventHandler(this.saveToolStripMenuItem1_Click);
-			// 
 			// saveToolStripMenuItem
 			// 
 			this.saveToolStripMenuItem.Name = "saveToolStripMenuItem";
-			this.saveToolStripMenuItem.ShortcutKeyDisplayString = "Ctrl+Alt+S";
+			this.saveToolStripMenuItem.ShortcutKeyDisplayString = "Ctrl+S";
 			this.saveToolStripMenuItem.Size = new System.Drawing.Size(265, 22);
-			this.saveToolStripMenuItem.Text = "Save As...";
+			this.saveToolStripMenuItem.Text = "Save";
 			this.saveToolStripMenuItem.Click += new System.EventHandler(this.saveToolStripMenuItem_Click);
+			// 
+			// saveAsToolStripMenuItem
+			// 
+			this.saveAsToolStripMenuItem.Name = "saveAsToolStripMenuItem";
+			this.saveAsToolStripMenuItem.ShortcutKeyDisplayString = "Ctrl+Alt+S";
+			this.saveAsToolStripMenuItem.Size = new System.Drawing.Size(265, 22);
+			this.saveAsToolStripMenuItem.Text = "Save As...";
+			this.saveAsToolStripMenuItem.Click += new System.EventHandler(this.saveAsToolStripMenuItem_Click);
 			// 
 			// RenametoolStripMenuItem1
 			// 
@@ -371,7 +371,7 @@ namespace pViewer
 			this.restoreToolStripMenuItem,
 			this.mangaModeToolStripMenuItem,
 			this.comicModeToolStripMenuItem,
-			this.whiteBackgroudToolStripMenuItem});
+			this.whiteBackgroundToolStripMenuItem});
 			this.viewToolStripMenuItem.Name = "viewToolStripMenuItem";
 			this.viewToolStripMenuItem.Size = new System.Drawing.Size(265, 22);
 			this.viewToolStripMenuItem.Text = "View";
@@ -379,29 +379,29 @@ namespace pViewer
 			// slideshowToolStripMenuItem
 			// 
 			this.slideshowToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.secondsToolStripMenuItem,
-			this.secondsToolStripMenuItem1,
-			this.secondsToolStripMenuItem2,
-			this.manualToolStripMenuItem1});
+			this.threeSecondsToolStripMenuItem,
+			this.fiveSecondsToolStripMenuItem,
+			this.tenSecondsToolStripMenuItem,
+			this.manualSlideshowToolStripMenuItem});
 			this.slideshowToolStripMenuItem.Name = "slideshowToolStripMenuItem";
 			this.slideshowToolStripMenuItem.Size = new System.Drawing.Size(265, 22);
 			this.slideshowToolStripMenuItem.Text = "Slideshow";
 			// 
-			// rotate90ToolStripMenuItem
+			// rotateRightToolStripMenuItem
 			// 
-			this.rotate90ToolStripMenuItem.Name = "rotate90ToolStripMenuItem";
-			this.rotate90ToolStripMenuItem.ShortcutKeyDisplayString = "Up";
-			this.rotate90ToolStripMenuItem.Size = new System.Drawing.Size(265, 22);
-			this.rotate90ToolStripMenuItem.Text = "Rotate Right";
-			this.rotate90ToolStripMenuItem.Click += new System.EventHandler(this.rotate90ToolStripMenuItem_Click);
+			this.rotateRightToolStripMenuItem.Name = "rotateRightToolStripMenuItem";
+			this.rotateRightToolStripMenuItem.ShortcutKeyDisplayString = "Up";
+			this.rotateRightToolStripMenuItem.Size = new System.Drawing.Size(265, 22);
+			this.rotateRightToolStripMenuItem.Text = "Rotate Right";
+			this.rotateRightToolStripMenuItem.Click += new System.EventHandler(this.rotateRightToolStripMenuItem_Click);
 			// 
-			// rotate90ToolStripMenuItem1
+			// rotateLeftToolStripMenuItem
 			// 
-			this.rotate90ToolStripMenuItem1.Name = "rotate90ToolStripMenuItem1";
-			this.rotate90ToolStripMenuItem1.ShortcutKeyDisplayString = "Down";
-			this.rotate90ToolStripMenuItem1.Size = new System.Drawing.Size(265, 22);
-			this.rotate90ToolStripMenuItem1.Text = "Rotate Left";
-			this.rotate90ToolStripMenuItem1.Click += new System.EventHandler(this.rotate90ToolStripMenuItem1_Click);
+			this.rotateLeftToolStripMenuItem.Name = "rotateLeftToolStripMenuItem";
+			this.rotateLeftToolStripMenuItem.ShortcutKeyDisplayString = "Down";
+			this.rotateLeftToolStripMenuItem.Size = new System.Drawing.Size(265, 22);
+			this.rotateLeftToolStripMenuItem.Text = "Rotate Left";
+			this.rotateLeftToolStripMenuItem.Click += new System.EventHandler(this.rotateLeftToolStripMenuItem_Click);
 			// 
 			// flipHorizontalToolStripMenuItem
 			// 
@@ -422,10 +422,10 @@ namespace pViewer
 			// resizeToolStripMenuItem
 			// 
 			this.resizeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.toolStripMenuItem2,
-			this.toolStripMenuItem3,
-			this.toolStripMenuItem4,
-			this.manualToolStripMenuItem});
+			this.resize25ToolStripMenuItem,
+			this.resize50ToolStripMenuItem,
+			this.resize75ToolStripMenuItem,
+			this.manualResizeToolStripMenuItem});
 			this.resizeToolStripMenuItem.Name = "resizeToolStripMenuItem";
 			this.resizeToolStripMenuItem.Size = new System.Drawing.Size(265, 22);
 			this.resizeToolStripMenuItem.Text = "Resize";
@@ -453,7 +453,7 @@ namespace pViewer
 			this.rotateFlipToolStripMenuItem,
 			this.convertToolStripMenuItem,
 			this.renameToolStripMenuItem,
-			this.grayScakeToolStripMenuItem,
+			this.grayscaleToolStripMenuItem1,
 			this.invertToolStripMenuItem1,
 			this.addBlackBorderToolStripMenuItem1,
 			this.addWhiteBorderToolStripMenuItem1});
@@ -487,12 +487,12 @@ namespace pViewer
 			this.paintToolStripMenuItem.Text = "Open In Paint";
 			this.paintToolStripMenuItem.Click += new System.EventHandler(this.paintToolStripMenuItem_Click);
 			// 
-			// readeEXIFDataToolStripMenuItem
+			// readEXIFDataToolStripMenuItem
 			// 
-			this.readeEXIFDataToolStripMenuItem.Name = "readeEXIFDataToolStripMenuItem";
-			this.readeEXIFDataToolStripMenuItem.Size = new System.Drawing.Size(265, 22);
-			this.readeEXIFDataToolStripMenuItem.Text = "Read EXIF Data";
-			this.readeEXIFDataToolStripMenuItem.Click += new System.EventHandler(this.readeEXIFDataToolStripMenuItem_Click);
+			this.readEXIFDataToolStripMenuItem.Name = "readEXIFDataToolStripMenuItem";
+			this.readEXIFDataToolStripMenuItem.Size = new System.Drawing.Size(265, 22);
+			this.readEXIFDataToolStripMenuItem.Text = "Read EXIF Data";
+			this.readEXIFDataToolStripMenuItem.Click += new System.EventHandler(this.readEXIFDataToolStripMenuItem_Click);
 			// 
 			// infoToolStripMenuItem
 			// 
@@ -608,69 +608,69 @@ namespace pViewer
 			this.comicModeToolStripMenuItem.Text = "Comic Mode";
 			this.comicModeToolStripMenuItem.Click += new System.EventHandler(this.comicModeToolStripMenuItem_Click);
 			// 
-			// whiteBackgroudToolStripMenuItem
+			// whiteBackgroundToolStripMenuItem
 			// 
-			this.whiteBackgroudToolStripMenuItem.Name = "whiteBackgroudToolStripMenuItem";
-			this.whiteBackgroudToolStripMenuItem.ShortcutKeyDisplayString = "W";
-			this.whiteBackgroudToolStripMenuItem.Size = new System.Drawing.Size(235, 22);
-			this.whiteBackgroudToolStripMenuItem.Text = "White Background";
-			this.whiteBackgroudToolStripMenuItem.Click += new System.EventHandler(this.whiteBackgroudToolStripMenuItem_Click_1);
+			this.whiteBackgroundToolStripMenuItem.Name = "whiteBackgroundToolStripMenuItem";
+			this.whiteBackgroundToolStripMenuItem.ShortcutKeyDisplayString = "W";
+			this.whiteBackgroundToolStripMenuItem.Size = new System.Drawing.Size(235, 22);
+			this.whiteBackgroundToolStripMenuItem.Text = "White Background";
+			this.whiteBackgroundToolStripMenuItem.Click += new System.EventHandler(this.whiteBackgroundToolStripMenuItem_Click);
 			// 
-			// secondsToolStripMenuItem
+			// threeSecondsToolStripMenuItem
 			// 
-			this.secondsToolStripMenuItem.Name = "secondsToolStripMenuItem";
-			this.secondsToolStripMenuItem.Size = new System.Drawing.Size(130, 22);
-			this.secondsToolStripMenuItem.Text = "3 seconds";
-			this.secondsToolStripMenuItem.Click += new System.EventHandler(this.secondsToolStripMenuItem_Click);
+			this.threeSecondsToolStripMenuItem.Name = "threeSecondsToolStripMenuItem";
+			this.threeSecondsToolStripMenuItem.Size = new System.Drawing.Size(130, 22);
+			this.threeSecondsToolStripMenuItem.Text = "3 seconds";
+			this.threeSecondsToolStripMenuItem.Click += new System.EventHandler(this.threeSecondsToolStripMenuItem_Click);
 			// 
-			// secondsToolStripMenuItem1
+			// fiveSecondsToolStripMenuItem
 			// 
-			this.secondsToolStripMenuItem1.Name = "secondsToolStripMenuItem1";
-			this.secondsToolStripMenuItem1.Size = new System.Drawing.Size(130, 22);
-			this.secondsToolStripMenuItem1.Text = "5 seconds";
-			this.secondsToolStripMenuItem1.Click += new System.EventHandler(this.secondsToolStripMenuItem1_Click);
+			this.fiveSecondsToolStripMenuItem.Name = "fiveSecondsToolStripMenuItem";
+			this.fiveSecondsToolStripMenuItem.Size = new System.Drawing.Size(130, 22);
+			this.fiveSecondsToolStripMenuItem.Text = "5 seconds";
+			this.fiveSecondsToolStripMenuItem.Click += new System.EventHandler(this.fiveSecondsToolStripMenuItem_Click);
 			// 
-			// secondsToolStripMenuItem2
+			// tenSecondsToolStripMenuItem
 			// 
-			this.secondsToolStripMenuItem2.Name = "secondsToolStripMenuItem2";
-			this.secondsToolStripMenuItem2.Size = new System.Drawing.Size(130, 22);
-			this.secondsToolStripMenuItem2.Text = "10 seconds";
-			this.secondsToolStripMenuItem2.Click += new System.EventHandler(this.secondsToolStripMenuItem2_Click);
+			this.tenSecondsToolStripMenuItem.Name = "tenSecondsToolStripMenuItem";
+			this.tenSecondsToolStripMenuItem.Size = new System.Drawing.Size(130, 22);
+			this.tenSecondsToolStripMenuItem.Text = "10 seconds";
+			this.tenSecondsToolStripMenuItem.Click += new System.EventHandler(this.tenSecondsToolStripMenuItem_Click);
 			// 
-			// manualToolStripMenuItem1
+			// manualSlideshowToolStripMenuItem
 			// 
-			this.manualToolStripMenuItem1.Name = "manualToolStripMenuItem1";
-			this.manualToolStripMenuItem1.Size = new System.Drawing.Size(130, 22);
-			this.manualToolStripMenuItem1.Text = "Manual...";
-			this.manualToolStripMenuItem1.Click += new System.EventHandler(this.manualToolStripMenuItem1_Click);
+			this.manualSlideshowToolStripMenuItem.Name = "manualSlideshowToolStripMenuItem";
+			this.manualSlideshowToolStripMenuItem.Size = new System.Drawing.Size(130, 22);
+			this.manualSlideshowToolStripMenuItem.Text = "Manual...";
+			this.manualSlideshowToolStripMenuItem.Click += new System.EventHandler(this.manualSlideshowToolStripMenuItem_Click);
 			// 
-			// toolStripMenuItem2
+			// resize25ToolStripMenuItem
 			// 
-			this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-			this.toolStripMenuItem2.Size = new System.Drawing.Size(123, 22);
-			this.toolStripMenuItem2.Text = "25%";
-			this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+			this.resize25ToolStripMenuItem.Name = "resize25ToolStripMenuItem";
+			this.resize25ToolStripMenuItem.Size = new System.Drawing.Size(123, 22);
+			this.resize25ToolStripMenuItem.Text = "25%";
+			this.resize25ToolStripMenuItem.Click += new System.EventHandler(this.resize25ToolStripMenuItem_Click);
 			// 
-			// toolStripMenuItem3
+			// resize50ToolStripMenuItem
 			// 
-			this.toolStripMenuItem3.Name = "toolStripMenuItem3";
-			this.toolStripMenuItem3.Size = new System.Drawing.Size(123, 22);
-			this.toolStripMenuItem3.Text = "50%";
-			this.toolStripMenuItem3.Click += new System.EventHandler(this.toolStripMenuItem3_Click);
+			this.resize50ToolStripMenuItem.Name = "resize50ToolStripMenuItem";
+			this.resize50ToolStripMenuItem.Size = new System.Drawing.Size(123, 22);
+			this.resize50ToolStripMenuItem.Text = "50%";
+			this.resize50ToolStripMenuItem.Click += new System.EventHandler(this.resize50ToolStripMenuItem_Click);
 			// 
-			// toolStripMenuItem4
+			// resize75ToolStripMenuItem
 			// 
-			this.toolStripMenuItem4.Name = "toolStripMenuItem4";
-			this.toolStripMenuItem4.Size = new System.Drawing.Size(123, 22);
-			this.toolStripMenuItem4.Text = "75%";
-			this.toolStripMenuItem4.Click += new System.EventHandler(this.toolStripMenuItem4_Click);
+			this.resize75ToolStripMenuItem.Name = "resize75ToolStripMenuItem";
+			this.resize75ToolStripMenuItem.Size = new System.Drawing.Size(123, 22);
+			this.resize75ToolStripMenuItem.Text = "75%";
+			this.resize75ToolStripMenuItem.Click += new System.EventHandler(this.resize75ToolStripMenuItem_Click);
 			// 
-			// manualToolStripMenuItem
+			// manualResizeToolStripMenuItem
 			// 
-			this.manualToolStripMenuItem.Name = "manualToolStripMenuItem";
-			this.manualToolStripMenuItem.Size = new System.Drawing.Size(123, 22);
-			this.manualToolStripMenuItem.Text = "Manual...";
-			this.manualToolStripMenuItem.Click += new System.EventHandler(this.manualToolStripMenuItem_Click);
+			this.manualResizeToolStripMenuItem.Name = "manualResizeToolStripMenuItem";
+			this.manualResizeToolStripMenuItem.Size = new System.Drawing.Size(123, 22);
+			this.manualResizeToolStripMenuItem.Text = "Manual...";
+			this.manualResizeToolStripMenuItem.Click += new System.EventHandler(this.manualResizeToolStripMenuItem_Click);
 			// 
 			// invertToolStripMenuItem
 			// 
@@ -766,12 +766,12 @@ namespace pViewer
 			this.renameToolStripMenuItem.Text = "Rename...";
 			this.renameToolStripMenuItem.Click += new System.EventHandler(this.renameToolStripMenuItem_Click);
 			// 
-			// grayScakeToolStripMenuItem
+			// grayscaleToolStripMenuItem1
 			// 
-			this.grayScakeToolStripMenuItem.Name = "grayScakeToolStripMenuItem";
-			this.grayScakeToolStripMenuItem.Size = new System.Drawing.Size(172, 22);
-			this.grayScakeToolStripMenuItem.Text = "Grayscale";
-			this.grayScakeToolStripMenuItem.Click += new System.EventHandler(this.grayScakeToolStripMenuItem_Click);
+			this.grayscaleToolStripMenuItem1.Name = "grayscaleToolStripMenuItem1";
+			this.grayscaleToolStripMenuItem1.Size = new System.Drawing.Size(172, 22);
+			this.grayscaleToolStripMenuItem1.Text = "Grayscale";
+			this.grayscaleToolStripMenuItem1.Click += new System.EventHandler(this.grayscaleToolStripMenuItem1_Click);
 			// 
 			// invertToolStripMenuItem1
 			// 

@@ -752,7 +752,7 @@ namespace pViewer
         /// Writes a grayscale copy of each file to a new "Grayscale" folder. It follows the same
         /// folder and progress rules as the other batch jobs.
         /// </summary>
-        void grayScakeToolStripMenuItem_Click(object sender, EventArgs e)
+        void grayscaleToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             if (pictureBox1.Image != null)
             {

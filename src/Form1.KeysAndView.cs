@@ -215,16 +215,16 @@ namespace pViewer
                             Close();
                             break;
                         case Keys.Up:
-                            rotate90ToolStripMenuItem_Click(this, EventArgs.Empty);
+                            rotateRightToolStripMenuItem_Click(this, EventArgs.Empty);
                             break;
                         case Keys.S | Keys.Control | Keys.Alt:
-                            saveToolStripMenuItem_Click(this, EventArgs.Empty);
+                            saveAsToolStripMenuItem_Click(this, EventArgs.Empty);
                             break;
                         case Keys.S | Keys.Control:
-                            saveToolStripMenuItem1_Click(this, EventArgs.Empty);
+                            saveToolStripMenuItem_Click(this, EventArgs.Empty);
                             break;
                         case Keys.Down:
-                            rotate90ToolStripMenuItem1_Click(this, EventArgs.Empty);
+                            rotateLeftToolStripMenuItem_Click(this, EventArgs.Empty);
                             break;
                         case Keys.Down | Keys.Alt:
                             flipVerticalToolStripMenuItem_Click(this, EventArgs.Empty);
@@ -320,7 +320,7 @@ namespace pViewer
                             copyImage();
                             break;
                         case Keys.W:
-                            this.whiteBackgroudToolStripMenuItem_Click_1(this, EventArgs.Empty);
+                            this.whiteBackgroundToolStripMenuItem_Click(this, EventArgs.Empty);
                             break;
                         case Keys.F5:
                             if (pictureBox1.Image != null)
@@ -679,14 +679,14 @@ namespace pViewer
             }
         }
 
-        private void rotate90ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void rotateRightToolStripMenuItem_Click(object sender, EventArgs e)
         {
             pictureBox1.Image = ImageManipulation.rotateFlip(pictureBox1.Image, 90, "");
             pictureBox1ResizeAll();
             garbageCollector();
         }
 
-        private void rotate90ToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void rotateLeftToolStripMenuItem_Click(object sender, EventArgs e)
         {
             pictureBox1.Image = ImageManipulation.rotateFlip(pictureBox1.Image, 270, "");
             pictureBox1ResizeAll();

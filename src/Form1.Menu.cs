@@ -370,7 +370,7 @@ namespace pViewer
 				ShowFileProperties(fileOpen);
 			}
 		}
-		void saveToolStripMenuItem_Click(object sender, EventArgs e)
+		void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			if(pictureBox1.Image != null)
 			{
@@ -401,23 +401,23 @@ namespace pViewer
 				openToolStripMenuItem_Click(this,EventArgs.Empty);
 			}
 		}
-		void secondsToolStripMenuItem_Click(object sender, EventArgs e)
+		void threeSecondsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			fullscreen_SlideShow(this,EventArgs.Empty);
 			// Slideshow intervals are in milliseconds: 3000 is three seconds.
 			slideshow(3000);
 		}
-		void secondsToolStripMenuItem1_Click(object sender, EventArgs e)
+		void fiveSecondsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			fullscreen_SlideShow(this,EventArgs.Empty);
 			slideshow(5000);
 		}
-		void secondsToolStripMenuItem2_Click(object sender, EventArgs e)
+		void tenSecondsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			fullscreen_SlideShow(this,EventArgs.Empty);
 			slideshow(10000);
 		}
-		void manualToolStripMenuItem1_Click(object sender, EventArgs e)
+		void manualSlideshowToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			Slideshow slideshowForm = new Slideshow();
 			if(slideshowForm.ShowDialog() == DialogResult.OK)
@@ -691,7 +691,7 @@ namespace pViewer
 				}
 			}
 		}
-		void readeEXIFDataToolStripMenuItem_Click(object sender, EventArgs e)
+		void readEXIFDataToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			EXIF ExifForm = new EXIF();
 			if(!File.Exists(fileOpen))
@@ -743,7 +743,7 @@ namespace pViewer
 				ExifForm.Dispose();
 			}
 		}
-		void whiteBackgroudToolStripMenuItem_Click_1(object sender, EventArgs e)
+		void whiteBackgroundToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			if(whiteColor == false)
 			{
@@ -773,7 +773,7 @@ namespace pViewer
 				}
 			}
 		}
-		void saveToolStripMenuItem1_Click(object sender, EventArgs e)
+		void saveToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			saveImage();
 		}

@@ -500,7 +500,7 @@ namespace pViewer
 
         #region Dropdown Events and stuff
 
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void resize25ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
@@ -520,7 +520,7 @@ namespace pViewer
         }
 
 
-        private void toolStripMenuItem3_Click(object sender, EventArgs e)
+        private void resize50ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
@@ -540,7 +540,7 @@ namespace pViewer
             }
         }
 
-        private void toolStripMenuItem4_Click(object sender, EventArgs e)
+        private void resize75ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
@@ -559,7 +559,7 @@ namespace pViewer
             }
         }
 
-        private void manualToolStripMenuItem_Click(object sender, EventArgs e)
+        private void manualResizeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (pictureBox1.Image != null)
             {
@@ -714,7 +714,7 @@ namespace pViewer
                     // "No" on the overwrite prompt falls through to Save As, not to doing nothing.
                     // Cancel does nothing.
                     if (dr == System.Windows.Forms.DialogResult.No)
-                        saveToolStripMenuItem_Click(this, EventArgs.Empty);
+                        saveAsToolStripMenuItem_Click(this, EventArgs.Empty);
                 }
                 else
                 {
@@ -723,7 +723,7 @@ namespace pViewer
             }
             else
             {
-                saveToolStripMenuItem_Click(this, EventArgs.Empty);
+                saveAsToolStripMenuItem_Click(this, EventArgs.Empty);
             }
         }
 

@@ -334,7 +334,7 @@ namespace pViewer.Tests
                 Batch(f, "convertToolStripMenuItem", 0);
                 using (var jpg = Image.FromFile(Path.Combine(dir, "Converted", "p2.jpg")))
                     Assert.Equal(ImageFormat.Jpeg, jpg.RawFormat);
-                Ui.Click(f, "grayScakeToolStripMenuItem");
+                Ui.Click(f, "grayscaleToolStripMenuItem1");
                 Color gray = Output(dir, "Grayscale", "p1.png").GetPixel(0, 0);
                 Assert.True(gray.R == gray.G && gray.G == gray.B);
                 Ui.Click(f, "invertToolStripMenuItem1");
@@ -360,7 +360,7 @@ namespace pViewer.Tests
                 Assert.Equal(new Size(10, 20), Ui.Shown(f).Size);
                 string listed = null;
                 Ui.On<EXIF>(d => { listed = d.textBox1.Text; d.Close(); });
-                Ui.Click(f, "readeEXIFDataToolStripMenuItem");
+                Ui.Click(f, "readEXIFDataToolStripMenuItem");
                 Assert.Contains("Make: TestCam", listed);
                 Assert.Contains("Orientation: 6", listed);
                 f.Close();

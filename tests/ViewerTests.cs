@@ -359,15 +359,15 @@ namespace pViewer.Tests
                 var f = Ui.Viewer();
                 var timer = Ui.Get<Timer>(f, "timer1");
                 f.openFile(Path.Combine(dir, "p1.png"));
-                Ui.Click(f, "secondsToolStripMenuItem");
+                Ui.Click(f, "threeSecondsToolStripMenuItem");
                 Assert.True(timer.Enabled);
                 Assert.Equal(3000, timer.Interval);
                 Assert.Equal(FormBorderStyle.None, f.FormBorderStyle);
-                Ui.Click(f, "secondsToolStripMenuItem2");
+                Ui.Click(f, "tenSecondsToolStripMenuItem");
                 Assert.Equal(10000, timer.Interval);
 
                 Ui.On<Slideshow>(d => { d.Controls.OfType<NumericUpDown>().Single().Value = 1; Ui.Ok(d); });
-                Ui.Click(f, "manualToolStripMenuItem1");
+                Ui.Click(f, "manualSlideshowToolStripMenuItem");
                 Assert.Equal(1000, timer.Interval);
                 Ui.WaitFor(() => f.Text.Contains("[2/2]"), 3000);
 
@@ -423,7 +423,7 @@ namespace pViewer.Tests
                     Ui.Click(f, "flipHorizontalToolStripMenuItem");
                     Assert.Equal(new Size(32, 16), Ui.Shown(f).Size);
                     Assert.Equal("blue blue", at(1, 1));
-                    Ui.Click(f, "rotate90ToolStripMenuItem1");
+                    Ui.Click(f, "rotateLeftToolStripMenuItem");
                     Assert.Equal("red red", at(1, 1));
                     Ui.Click(f, "flipVerticalToolStripMenuItem");
                     Assert.Equal("blue blue", at(1, 1));
@@ -440,11 +440,11 @@ namespace pViewer.Tests
             Ui.Run(() =>
             {
                 var f = Ui.Viewer(Path.Combine(dir, "p1.png"));
-                Ui.Click(f, "toolStripMenuItem3");
+                Ui.Click(f, "resize50ToolStripMenuItem");
                 Assert.Equal(new Size(100, 5), Ui.Shown(f).Size);
                 Assert.Contains("[100*5]", f.Text);
                 Ui.On<Resize>(d => { d.textBox1.Text = "40"; d.textBox2.Text = "30"; Ui.Ok(d); });
-                Ui.Click(f, "manualToolStripMenuItem");
+                Ui.Click(f, "manualResizeToolStripMenuItem");
                 Assert.Equal(new Size(40, 30), Ui.Shown(f).Size);
                 f.Close();
             });
