@@ -53,8 +53,7 @@ namespace pViewer
                             // Only the file name is kept, so two source files with the same name would
                             // write to the same target.
                             string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
-                            Image image = (Bitmap)Image.FromFile(file);
-                            Image invertedImage = ImageManipulation.invert((Bitmap)image);
+                            Image invertedImage = ImageManipulation.invert(Image.FromFile(file));
                             saveImageToDiskBatch(imageFile, invertedImage);
                             invertedImage.Dispose();
                             // Each decoded full-size bitmap holds a large amount of unmanaged memory,
@@ -93,8 +92,7 @@ namespace pViewer
                         foreach (var file in files)
                         {
                             string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
-                            Image image = (Bitmap)Image.FromFile(file);
-                            Image borderedImage = ImageManipulation.blackBorder((Bitmap)image);
+                            Image borderedImage = ImageManipulation.blackBorder(Image.FromFile(file));
                             saveImageToDiskBatch(imageFile, borderedImage);
                             borderedImage.Dispose();
                             garbageCollector();
@@ -130,8 +128,7 @@ namespace pViewer
                         foreach (var file in files)
                         {
                             string imageFile = directory + Path.DirectorySeparatorChar + file.Split(Path.DirectorySeparatorChar).Last();
-                            Image image = (Bitmap)Image.FromFile(file);
-                            Image borderedImage = ImageManipulation.whiteBorder((Bitmap)image);
+                            Image borderedImage = ImageManipulation.whiteBorder(Image.FromFile(file));
                             saveImageToDiskBatch(imageFile, borderedImage);
                             borderedImage.Dispose();
                             garbageCollector();
@@ -418,8 +415,8 @@ namespace pViewer
             // The box is centred in the panel, so a box larger than the panel gets negative
             // coordinates. For example, a 2000-wide box in an 800-wide panel gives x = 400 − 1000
             // = −600.
-            int x = (int)panel1.Width / 2 - pictureBox1.Width / 2;
-            int y = (int)panel1.Height / 2 - pictureBox1.Height / 2;
+            int x = panel1.Width / 2 - pictureBox1.Width / 2;
+            int y = panel1.Height / 2 - pictureBox1.Height / 2;
             pictureBox1.Location = new Point(x, y);
         }
 
@@ -651,7 +648,7 @@ namespace pViewer
                 // ar must be computed before any sizing helper runs, because they all read it.
                 // Decimal division keeps the ratio exact: for example 1920 / 1080 = 1.777…, so a
                 // panel width of 1600 gives a height of (int)(1600 / 1.777…) = 900.
-                ar = decimal.Divide((decimal)pictureBox1.Image.Width, (decimal)pictureBox1.Image.Height);
+                ar = decimal.Divide(pictureBox1.Image.Width, pictureBox1.Image.Height);
                 if (touch_inside)
                 {
                     pictureBox1_Resize_Touch_Inside();

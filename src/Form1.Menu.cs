@@ -51,8 +51,8 @@ namespace pViewer
 								archive_array_position++;
 								zipfile = archiveFiles[archive_array_position];
 								openZip(zipfile);
-								Thread nextToolStrip1 = new Thread(workNextComicManga);
-								nextToolStrip1.Start();
+								Thread prefetch = new Thread(workNextComicManga);
+								prefetch.Start();
 								return;
 							}
 							else if (array_position >= files.Count - 1)
@@ -108,8 +108,8 @@ namespace pViewer
 							// Cleared before the worker starts, so a quick next press does not
 							// take the spread just shown again.
 							workerNextComplete = false;
-							Thread nextToolStrip1 = new Thread(workNextComicManga);
-							nextToolStrip1.Start();
+							Thread prefetch = new Thread(workNextComicManga);
+							prefetch.Start();
 							this.Text = "pViewer " + VER + " [Manga Mode] [" + files[array_position % files.Count] + "] [" + (array_position % files.Count + 1) + "/" + files.Count + "]";
 							pictureBox1ResizeAll();
 						}
@@ -141,8 +141,8 @@ namespace pViewer
 								}
 							}
 							workerNextComplete = false;
-							Thread nextToolStrip1 = new Thread(workNextComicManga);
-							nextToolStrip1.Start();
+							Thread prefetch = new Thread(workNextComicManga);
+							prefetch.Start();
 							this.Text = "pViewer " + VER + " [Comic Mode] [" + files[array_position % files.Count] + "] [" + (array_position % files.Count + 1) + "/" + files.Count + "]";
 							pictureBox1ResizeAll();
 						}
@@ -167,8 +167,8 @@ namespace pViewer
 								open(slide);
 							}
 							workerNextComplete = false;
-							Thread nextToolStrip = new Thread(workNext);
-							nextToolStrip.Start();
+							Thread prefetch = new Thread(workNext);
+							prefetch.Start();
 							lock(pictureBox1.Image)
 							{
 								this.Text = "pViewer " + VER + " [" + fileOpen + "] [" + pictureBox1.Image.Width.ToString() + "*" + pictureBox1.Image.Height.ToString() + "] [" + (array_position + 1) + "/" + files.Count + "]";
@@ -217,7 +217,7 @@ namespace pViewer
 					file = Image.FromFile(files[array_position + 1]);
 					if(ini.IniReadValue("settings", "automaticEXIF") == "true")
 					{
-						if(Path.GetExtension(files[(array_position + 1)]) == ".jpg" || Path.GetExtension(files[(array_position + 1)]) == ".JPG")
+						if(Path.GetExtension(files[array_position + 1]) == ".jpg" || Path.GetExtension(files[array_position + 1]) == ".JPG")
 						{
 							file = ImageManipulation.exifRotation(file,files[array_position + 1]);
 						}
@@ -301,7 +301,7 @@ namespace pViewer
 						{
 							array_position = files.Count;
 						}
-						string slideshow = files[--array_position % files.Count];
+						string slide = files[--array_position % files.Count];
 						if(manga)
 						{
 							if((array_position - 2) >= 0 && array_position <= files.Count - 1)
@@ -339,7 +339,7 @@ namespace pViewer
 						}
 						else
 						{
-							open(slideshow);
+							open(slide);
 						}
 						back = true;
 						next = false;
@@ -598,11 +598,11 @@ namespace pViewer
 						{
 							// Manga puts the next file first and the current file second, giving
 							// the right-to-left order.
-							pictureBox1.Image = ImageManipulation.manga_join(files[array_position + 1].ToString(),fileOpen);
+							pictureBox1.Image = ImageManipulation.manga_join(files[array_position + 1],fileOpen);
 							array_position++;
 						}
-						Thread nextToolStrip1 = new Thread(workNextComicManga);
-						nextToolStrip1.Start();
+						Thread prefetch = new Thread(workNextComicManga);
+						prefetch.Start();
 						this.Text = "pViewer " + VER + " [Manga Mode] [" + files[array_position] + "] [" + (array_position + 1) + "/" + files.Count + "]";
 						pictureBox1ResizeAll();
 					}
@@ -672,11 +672,11 @@ namespace pViewer
 						}
 						else
 						{
-							pictureBox1.Image = ImageManipulation.manga_join(fileOpen,files[array_position + 1].ToString());
+							pictureBox1.Image = ImageManipulation.manga_join(fileOpen,files[array_position + 1]);
 							array_position++;
 						}
-						Thread nextToolStrip1 = new Thread(workNextComicManga);
-						nextToolStrip1.Start();
+						Thread prefetch = new Thread(workNextComicManga);
+						prefetch.Start();
 						this.Text = "pViewer " + VER + " [Comic Mode] [" + files[array_position] + "] [" + (array_position + 1) + "/" + files.Count + "]";
 						pictureBox1ResizeAll();
 					}

@@ -289,8 +289,8 @@ namespace pViewer
                         Directory.Delete(tempPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(zipfile) + seed.ToString(), true); 
                     }
 
-                    zipfile = args[1].ToString();
-                    openZip(args[1].ToString());
+                    zipfile = args[1];
+                    openZip(args[1]);
                     Gen_Archive_Array(args[1]);
 
                     if (ini.IniReadValue("settings", "archiveAssumeManga") == "true")
@@ -310,7 +310,7 @@ namespace pViewer
                 }
                 else if(isImage(args[1]))
                 {
-                    openFile(args[1].ToString());
+                    openFile(args[1]);
                     Thread td = new Thread(workNext);
                     td.Start();
                 }
